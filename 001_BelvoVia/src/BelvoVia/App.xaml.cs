@@ -1,0 +1,51 @@
+using System.Windows;
+using BelvoVia.Helper;
+using BelvoVia.Repository;
+using BelvoVia.PageModels;
+using System.Globalization;
+using System.Threading;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelvoVia
+{
+    public partial class App : Application
+    {
+        public App()
+        {
+            // The name is set before EnsureInitialized so the cache opens under it.
+            Akavache.BlobCache.ApplicationName = "BelvoViaAndroid";
+            Akavache.BlobCache.EnsureInitialized();
+            Xamarin.Essentials.VersionTracking.Track();
+            InitializeComponent();
+            Views.KdsColorTheme kdsColorTheme = new Views.KdsColorTheme();
+            kdsColorTheme.SetKdsColorThemeToResources();
+            Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.InstalledUICulture;
+            // This is set before MainPage is built so its first strings use the device language.
+            Resx.AppResources.Culture = System.Globalization.CultureInfo.InstalledUICulture;
+            // MainDisplayInfo gives physical pixels; dividing by Density yields device-independent
+            // units, truncated to int. For example, 1920 px at density 2.0 gives 960.
+            Helper.Utility.ScreenHeight = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
+            Helper.Utility.ScreenWidth = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
+            // A square screen, where height equals width, counts as Landscape.
+            Helper.Utility.CurrentDeviceOrientation = Helper.Utility.ScreenHeight > Helper.Utility.ScreenWidth ? Enums.ListOrientation.Portrait : Enums.ListOrientation.Landscape;
+            MainPage = new NavigationPage(new MainPage());
+        }
+
+        protected override void OnStart()
+        {
+            // Handle when your app starts
+        }
+
+        protected override void OnSleep()
+        {
+            // Handle when your app sleeps
+        }
+
+        protected override void OnResume()
+        {
+            // Handle when your app resumes
+        }
+    }
+}

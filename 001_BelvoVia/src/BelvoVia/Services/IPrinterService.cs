@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace BelvoVia.Services
+{
+    /// <summary>
+    /// Lists printers reachable over the network.
+    /// </summary>
+    public interface IPrinterService
+    {
+        Task<IEnumerable<Model.PrinterModel>> GetRemotePrintersAvailableASync();
+    }
+}
