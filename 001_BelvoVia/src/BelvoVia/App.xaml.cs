@@ -1,7 +1,5 @@
 using System.Windows;
 using BelvoVia.Helper;
-using BelvoVia.Repository;
-using BelvoVia.PageModels;
 using System.Globalization;
 using System.Threading;
 
@@ -19,7 +17,7 @@ namespace BelvoVia
             Akavache.BlobCache.EnsureInitialized();
             Xamarin.Essentials.VersionTracking.Track();
             InitializeComponent();
-            Views.KdsColorTheme kdsColorTheme = new Views.KdsColorTheme();
+            KdsColorTheme kdsColorTheme = new KdsColorTheme();
             kdsColorTheme.SetKdsColorThemeToResources();
             Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.InstalledUICulture;
             // This is set before MainPage is built so its first strings use the device language.
@@ -28,8 +26,8 @@ namespace BelvoVia
             // units, truncated to int. For example, 1920 px at density 2.0 gives 960.
             Helper.Utility.ScreenHeight = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
             Helper.Utility.ScreenWidth = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
-            // A square screen, where height equals width, counts as Landscape.
-            Helper.Utility.CurrentDeviceOrientation = Helper.Utility.ScreenHeight > Helper.Utility.ScreenWidth ? Enums.ListOrientation.Portrait : Enums.ListOrientation.Landscape;
+            // A square screen, where height equals width, counts as Horizontal.
+            Helper.Utility.CurrentDeviceOrientation = Helper.Utility.ScreenHeight > Helper.Utility.ScreenWidth ? Enums.ListOrientation.Vertical : Enums.ListOrientation.Horizontal;
             MainPage = new NavigationPage(new MainPage());
         }
 

@@ -134,6 +134,7 @@ namespace BelvoVia.Services
             _config.SelectedElapsedTimeFilterReleasedOrdersIndex = Utility.SelectedElapsedTimeFilterReleasedOrdersIndex;
             _config.SelectedRemotePrinterEnabled = Utility.SelectedRemotePrinterEnabled;
             _config.SelectedRemotePrinterId = Utility.SelectedRemotePrintersAvailableId;
+            _config.SelectedSoundListId = Utility.SoundListSelectedId;
             // Not awaited, so this returns before the cache write completes.
             SaveConfiguration(_config);
         }

@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using BelvoVia.Services.NetworkHandler;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(BelvoVia.Services.ConnectionService))]
+
 namespace BelvoVia.Services
 {
     public class ConnectionService : IConnectionService

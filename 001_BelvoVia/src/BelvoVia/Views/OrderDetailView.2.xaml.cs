@@ -2,22 +2,40 @@ namespace BelvoVia.Views
 {
     using Resx;
     using UIComponents;
-    using ViewModels;
+    using ViewModel;
     using Xamarin.Essentials;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrderDetailView : ContentPage
     {
-        public OrderDetailView()
-        {
-            InitializeComponent();
-            // The view model is created here, so a BindingContext set by the caller before the
-            // constructor returns would be overwritten.
-            BindingContext = new OrderDetailViewModel();
-            MinimumWidthRequest = 700;
-        }
+        private Frame DynamicFrame;
+        private CustomLabel OrderId;
+        private CustomLabel IdValue;
+        private CustomLabel Status;
+        private Frame StatusFrame;
+        private CustomLabel StatusValue;
+        private CustomLabel OrderTime;
+        private CustomLabel OrderTimeValue;
+        private CustomLabel TimeElapsed;
+        private CustomLabel TimeElapsedValue;
+        private CustomLabel LabelPrinterName;
+        private CustomLabel PrinterName;
+        private CustomLabel LabelOrderCheck;
+        private CustomLabel OrderCheck;
+        private CustomLabel LabelCustomerName;
+        private CustomLabel CustomerName;
+        private CustomLabel LabelPlataformCode;
+        private CustomLabel PlataformCode;
+        private CustomLabel LabelTypeOfDelivery;
+        private CustomLabel TypeOfDelivery;
+        private CheckBox CommonCheckbox;
+        private ListView OrdersList;
+        private CustomLabel ItemCountLabel;
+        private Button OpenItemsButton;
+        private AbsoluteLayout LoaderLayout;
+        private ActivityIndicator Loader;
+
 
         /// <summary>
         /// Builds the whole page in code.

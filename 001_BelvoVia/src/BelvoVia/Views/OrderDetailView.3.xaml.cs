@@ -1,6 +1,5 @@
 using BelvoVia.Model;
 using BelvoVia.UIComponents;
-using BelvoVia.Utility;
 using BelvoVia.ViewModel;
 
 using Xamarin.Forms;
@@ -12,6 +11,17 @@ namespace BelvoVia.Views
 {
     public partial class OrderDetailView : ContentPage
     {
+        /// <summary>
+        /// Loads the order list's row template: each row is built by CreateOrderDetailCell.
+        /// </summary>
+        private class OrderItemTemplate
+        {
+            internal object[] parentValues;
+            internal OrderDetailView root;
+
+            internal object LoadDataTemplate() => root.CreateOrderDetailCell();
+        }
+
         /// <summary>
         /// Builds one row template of the order list: quantity, item name and tick box on the first
         /// grid row, with the cooking note on the second.

@@ -28,6 +28,10 @@ namespace BelvoVia.Views
         public OrderDetailView()
         {
             InitializeComponent();
+            // The view model is created here, so a BindingContext set by the caller before the
+            // constructor returns would be overwritten.
+            BindingContext = new ViewModel.OrderDetailViewModel();
+            MinimumWidthRequest = 700;
             _preparedOrdersList = new ObservableCollection<OrderDetailModel>();
         }
 

@@ -24,7 +24,7 @@ namespace BelvoVia.Views
             // Any other binding context gives null here, and the colours are left as they are.
             _orderModel = BindingContext as OrderModel;
 
-            if (_orderModel != null && _orderModel.OrderType == OrderType.Order)
+            if (_orderModel != null && _orderModel.OrderType == OrderType.Open)
             {
                 if (_orderModel.InProduction)
                 {
@@ -63,7 +63,7 @@ namespace BelvoVia.Views
                 // types turn to the late colour.
                 if (_orderModel.InProduction)
                 {
-                    if (_orderModel.OrderType == OrderType.Order)
+                    if (_orderModel.OrderType == OrderType.Open)
                     {
                         _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["InProductionOrderColor"];
                     }
@@ -81,7 +81,7 @@ namespace BelvoVia.Views
             {
                 if (_orderModel.InProduction)
                 {
-                    if (_orderModel.OrderType == OrderType.Order)
+                    if (_orderModel.OrderType == OrderType.Open)
                     {
                         _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["InProductionOrderColor"];
                     }
@@ -101,6 +101,15 @@ namespace BelvoVia.Views
         public void SetData(OrderModel orderModel)
         {
             BindingContext = orderModel;
+            // An open order's elapsed time ticks each second; OrdersViewModel disposes the timer
+            // when the order is released.
+            if (orderModel.OrderType == OrderType.Open && orderModel.ElapsedTimer == null)
+            {
+                orderModel.ElapsedTimer = new Timer { Interval = 1000 };
+                orderModel.ElapsedTimer.Elapsed += ElapsedTime_EventHandler;
+                orderModel.ElapsedTimer.Disposed += TimeDisposed_EventHandler;
+                orderModel.ElapsedTimer.Start();
+            }
 
             ObservableCollection<OrderDetailModel> list = orderModel.OrderDetailList;
             // The subscription comes before the existing items are copied into the layout; later

@@ -1,8 +1,11 @@
 using Android.App;
 using Android.Widget;
-namespace BELVOVIA.Droid
+using BelvoVia.Effects;
+
+[assembly: Xamarin.Forms.Dependency(typeof(BelvoVia.Droid.AndroidToast))]
+namespace BelvoVia.Droid
 {
-    public class AndroidToast : ToastMessage
+    public class AndroidToast : IToastMessage
     {
         public void Show(string message)
         {

@@ -1,9 +1,13 @@
 using Android.Content;
 using System;
+using BelvoVia.Droid;
+using BelvoVia.UIComponents;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-namespace BELVOVIA.Droid
+[assembly: ExportRenderer(typeof(CustomLabel), typeof(CustomLabelRenderer))]
+
+namespace BelvoVia.Droid
 {
     class CustomLabelRenderer : LabelRenderer
     {

@@ -3,10 +3,14 @@ using Android.Support.Design.Widget;
 using Android.Widget;
 using System;
 using System.ComponentModel;
+using BelvoVia.Droid;
+using BelvoVia.UIComponents;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.AppCompat;
 
-namespace BELVOVIA.Droid
+[assembly: ExportRenderer(typeof(CustomTabbedPage), typeof(CustomTabbedPageRenderer))]
+
+namespace BelvoVia.Droid
 {
     /// <summary>
     /// Sends the bottom bar height, in Android pixels, to the page's Command once.

@@ -8,7 +8,7 @@ using Android.Views;
 using Android.Widget;
 using Android.Runtime;
 
-namespace BELVOVIA.Droid
+namespace BelvoVia.Droid
 {
     [Activity(Label = "BELVOVIA", Icon = "@drawable/app_logo", Theme = "@style/splashscreen", MainLauncher = true, ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation, ScreenOrientation = ScreenOrientation.User)]
     public class MainActivity : global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity

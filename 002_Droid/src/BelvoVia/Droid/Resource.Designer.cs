@@ -16,6 +16,36 @@ namespace BelvoVia.Droid {
 		static Resource() {
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
+		
+		public partial class Color {
+			
+			// aapt id: 0x7f040000
+			public const int colorPrimaryDark = 2130968576;
+		}
+		
+		public partial class Drawable {
+			
+			// aapt id: 0x7f020000
+			public const int app_logo = 2130837504;
+		}
+		
+		public partial class Layout {
+			
+			// aapt id: 0x7f030000
+			public const int Tabbar = 2130903040;
+			
+			// aapt id: 0x7f030001
+			public const int Toolbar = 2130903041;
+		}
+		
+		public partial class Style {
+			
+			// aapt id: 0x7f050000
+			public const int MainTheme = 2131034112;
+			
+			// aapt id: 0x7f050001
+			public const int splashscreen = 2131034113;
+		}
 	}
 }
 #pragma warning restore 1591

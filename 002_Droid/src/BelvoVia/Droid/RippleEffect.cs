@@ -6,7 +6,7 @@ using Android.Graphics.Drawables.Shapes;
 using Android.OS;
 using Java.Util;
 
-namespace BELVOVIA.Droid
+namespace BelvoVia.Droid
 {
     /// <summary>
     /// Builds press-feedback backgrounds: a ripple on newer Android, a state list otherwise.

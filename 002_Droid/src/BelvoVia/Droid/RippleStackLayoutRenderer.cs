@@ -2,10 +2,14 @@ using Android.Content;
 using Android.Views;
 using System;
 using System.Reflection;
+using BelvoVia.Droid;
+using BelvoVia.UIComponents;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-namespace BELVOVIA.Droid
+[assembly: ExportRenderer(typeof(RippleStackLayout), typeof(RippleStackLayoutRenderer))]
+
+namespace BelvoVia.Droid
 {
     class RippleStackLayoutRenderer : VisualElementRenderer<StackLayout>
     {

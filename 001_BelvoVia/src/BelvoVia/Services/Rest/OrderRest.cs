@@ -82,7 +82,7 @@ namespace BelvoVia.Services.Rest
                 {
                     Id = Guid.Parse(item.Id),
                     IsCanceled = item.IsCanceled,
-                    KitchenStatus = itemStatus == 0 ? KitchenStatus.CookingFinished : KitchenStatus.CookingStarted
+                    KitchenStatus = itemStatus == 0 ? OrderType.Open : OrderType.Release
                 };
                 orderItemDomains.Add(itemViewListDomain);
             }

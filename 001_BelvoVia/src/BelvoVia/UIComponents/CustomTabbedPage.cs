@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace BELVOVIA
+namespace BelvoVia.UIComponents
 {
     /// <summary>
     /// Adds a bindable Command property, null until set.

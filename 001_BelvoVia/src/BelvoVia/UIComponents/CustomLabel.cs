@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace BELVOVIA
+namespace BelvoVia.UIComponents
 {
     public class CustomLabel : Label
     {
