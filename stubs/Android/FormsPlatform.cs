@@ -334,8 +334,16 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
+        /// <summary>
+        /// Pages are shown on the main thread, whatever thread changed them.
+        /// </summary>
         private void UpdateShownPages()
         {
+            if (!Looper.MainLooper.IsCurrentThread)
+            {
+                Looper.MainLooper.Post(UpdateShownPages);
+                return;
+            }
             var modal = _application.MainPage.Navigation.ModalStack.LastOrDefault();
             var shown = ShownChain(modal ?? _application.MainPage).ToList();
             foreach (var page in _shownPages.Except(shown).ToList())

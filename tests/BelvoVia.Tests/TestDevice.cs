@@ -91,6 +91,7 @@ namespace BelvoVia.Tests
                 await BlobCache.UserAccount.InsertObject("kds_configuration", model);
                 Xamarin.Essentials.Preferences.Set("KDSUrlServer", model.KdsServerUrl);
                 Xamarin.Essentials.Preferences.Set("KDSId", model.MonitorCode);
+                Xamarin.Essentials.Preferences.Set("SoundBeep", Utility.SoundList[model.SelectedSoundListId].SoundFile);
             }
             Android.Launcher.Start(typeof(MainActivity).Assembly);
             return device;
@@ -149,6 +150,11 @@ namespace BelvoVia.Tests
         public static void Tap(VisualElement element) => Platform.GetRenderer(element).View.PerformClick();
 
         public static void Tap(OrdersListViewCell card) => Tap(card.Descendants().OfType<RippleStackLayout>().Single());
+
+        public static T Find<T>(Element root, Func<T, bool> predicate = null) where T : Element =>
+            root.Descendants().OfType<T>().Single(element => predicate == null || predicate(element));
+
+        public static void Click(Button button) => ((IButtonController)button).SendClicked();
 
         public static Color Resource(string key) => (Color)Application.Current.Resources[key];
 
