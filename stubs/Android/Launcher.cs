@@ -25,6 +25,9 @@ namespace Android
         /// </summary>
         public static Activity Start(Assembly app)
         {
+            // The device's runtime answers blocking HTTP calls without waiting on pool threads;
+            // here they do, so the pool starts large enough for the app's 254-address scan.
+            ThreadPool.SetMinThreads(300, 300);
             Context.AppAssembly = app;
             Context.AppFolder = Path.GetDirectoryName(app.Location);
             var activityType = app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);

@@ -172,6 +172,19 @@ namespace BelvoVia.Tests
             }
         }
 
+        /// <summary>
+        /// Waits until the server lists the item in the kitchen status.
+        /// </summary>
+        public async Task UntilServerLists(int kitchenStatus, string item, int seconds = 15)
+        {
+            var deadline = DateTime.Now.AddSeconds(seconds);
+            while (!(await ServerItems(kitchenStatus)).Contains(item))
+            {
+                if (DateTime.Now > deadline) throw new TimeoutException($"The server does not list {item} in status {kitchenStatus}");
+                await Task.Delay(100);
+            }
+        }
+
         public Task UntilShown(string line, int seconds = 15) => Until(() => Lines.Contains(line), line, seconds);
 
         #endregion
