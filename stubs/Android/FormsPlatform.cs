@@ -34,8 +34,6 @@ namespace Xamarin.Forms
 
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void SetFlags(params string[] flags) => Device.SetFlags(flags);
 
         public static void Init(Context activity, Bundle bundle)
@@ -46,7 +44,6 @@ namespace Xamarin.Forms
             Device.SetIdiom(TargetIdiom.Tablet);
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
-            IsInitialized = true;
         }
 
         private class SystemResourcesProvider : ISystemResourcesProvider

@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 
 namespace Xamarin.Essentials
 {
-    public static class DeviceSettings
+    internal static class DeviceSettings
     {
         public static string Get(string name, string defaultValue)
         {
