@@ -112,8 +112,9 @@ namespace BelvoVia.Tests
                 Click(Find<Button>(Settings, button => button.Text == "Sim" && button.Parent.Parent is StackLayout));
             });
             await device.Until(() => warning.IsVisible && overlay.IsVisible, "the warning card over the overlay");
+            // Trying again hides the card and confirms again, which fails again.
             await OnMain(() => Click(Find<Button>(warning, button => button.Text == "Sim")));
-            await device.Until(() => device.Lines.Count(line => line == "server: GET /api/test/Test") >= 0 && warning.IsVisible, "the card again after trying again");
+            await device.Until(() => warning.IsVisible, "the card again after trying again");
             await OnMain(() => Click(Find<Button>(warning, button => button.Text == "Não")));
 
             await OnMain(() => Assert.False(warning.IsVisible || overlay.IsVisible));
