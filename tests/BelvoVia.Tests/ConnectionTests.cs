@@ -106,19 +106,21 @@ namespace BelvoVia.Tests
             var warning = await OnMain(() => Find<WarningMessage>(Settings));
             var overlay = await OnMain(() => Find<Grid>(Settings, grid => grid.Children.OfType<LoadingIndicator>().Any()));
 
-            await OnMain(() =>
-            {
-                Find<Entry>(Settings, entry => entry.Text?.StartsWith("http") == true).Text = "http://127.0.0.1:9";
-                Click(Find<Button>(Settings, button => button.Text == "Sim" && button.Parent.Parent is StackLayout));
-            });
-            await device.Until(() => warning.IsVisible && overlay.IsVisible, "the warning card over the overlay");
-            // Trying again hides the card and confirms again, which fails again.
-            await OnMain(() => Click(Find<Button>(warning, button => button.Text == "Sim")));
-            await device.Until(() => warning.IsVisible, "the card again after trying again");
-            await OnMain(() => Click(Find<Button>(warning, button => button.Text == "Não")));
+            var urlEntry = await OnMain(() => Find<Entry>(Settings, entry => entry.Text?.StartsWith("http") == true));
+            var confirm = await OnMain(() => Find<Button>(Settings, button => button.Text == "Sim" && button.Parent.Parent is StackLayout));
 
+            await OnMain(() => { urlEntry.Text = "http://127.0.0.1:9"; Click(confirm); });
+            await device.Until(() => warning.IsVisible && overlay.IsVisible, "the warning card over the overlay");
+            await OnMain(() => Click(Find<Button>(warning, button => button.Text == "Não")));
             await OnMain(() => Assert.False(warning.IsVisible || overlay.IsVisible));
             await OnMain(() => Assert.Equal(device.Url, Utility.KdsServerUrl));
+
+            // Trying again confirms again: with the URL mended, it saves.
+            await OnMain(() => Click(confirm));
+            await device.Until(() => warning.IsVisible, "the warning card again");
+            await OnMain(() => { urlEntry.Text = device.Url; Click(Find<Button>(warning, button => button.Text == "Sim")); });
+            await device.UntilShown("toast: As alterações foram salvas com sucesso! < br / >< br / > as alterações entram em vigor imediatamente");
+            await OnMain(() => Assert.False(warning.IsVisible || overlay.IsVisible));
         }
 
         [Fact]
