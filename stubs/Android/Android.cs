@@ -267,9 +267,9 @@ namespace Android.App
     {
         public Window Window { get; } = new Window();
 
-        public int Theme { get; private set; }
-
-        public virtual void SetTheme(int resid) => Theme = resid;
+        public virtual void SetTheme(int resid)
+        {
+        }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
@@ -292,17 +292,11 @@ namespace Android.Views
 
     public class Window
     {
-        public List<WindowFeatures> Features { get; } = new List<WindowFeatures>();
+        public bool RequestFeature(WindowFeatures featureId) => true;
 
-        public Color StatusBarColor { get; private set; }
-
-        public bool RequestFeature(WindowFeatures featureId)
+        public void SetStatusBarColor(Color color)
         {
-            Features.Add(featureId);
-            return true;
         }
-
-        public void SetStatusBarColor(Color color) => StatusBarColor = color;
     }
 
     public class View
@@ -338,8 +332,6 @@ namespace Android.Views
 
         public ViewGroup(Context context) : base(context) { }
 
-        public int ChildCount => _children.Count;
-
         public void AddView(View child) => _children.Add(child);
 
         public View GetChildAt(int index) => index < _children.Count ? _children[index] : null;
@@ -350,7 +342,6 @@ namespace Android.Widget
 {
     public enum ToastLength
     {
-        Short,
         Long
     }
 
@@ -485,10 +476,7 @@ namespace Android.Graphics.Drawables
 {
     public enum ShapeType
     {
-        Rectangle,
-        Oval,
-        Line,
-        Ring
+        Rectangle
     }
 
     public class Drawable
@@ -497,69 +485,56 @@ namespace Android.Graphics.Drawables
 
     public class ColorDrawable : Drawable
     {
-        public ColorDrawable(Color color) => Color = color;
-
-        public Color Color { get; }
+        public ColorDrawable(Color color)
+        {
+        }
     }
 
     public class LayerDrawable : Drawable
     {
-        public List<Drawable> Layers { get; } = new List<Drawable>();
-
-        public int AddLayer(Drawable drawable)
+        public void AddLayer(Drawable drawable)
         {
-            Layers.Add(drawable);
-            return Layers.Count - 1;
         }
     }
 
     public class RippleDrawable : LayerDrawable
     {
-        public RippleDrawable(ColorStateList color, Drawable content, Drawable mask)
-        {
-            Color = color;
-            Mask = mask;
-            if (content != null) AddLayer(content);
-        }
+        public RippleDrawable(ColorStateList color, Drawable content, Drawable mask) => Color = color;
 
         public ColorStateList Color { get; }
-
-        public Drawable Mask { get; }
     }
 
     public class GradientDrawable : Drawable
     {
-        public ShapeType Shape { get; private set; }
-        public int StrokeWidth { get; private set; }
-        public Color StrokeColor { get; private set; }
-        public float CornerRadius { get; private set; }
-        public Color Color { get; private set; }
-
-        public void SetShape(ShapeType shape) => Shape = shape;
+        public void SetShape(ShapeType shape)
+        {
+        }
 
         public void SetStroke(int width, Color color)
         {
-            StrokeWidth = width;
-            StrokeColor = color;
         }
 
-        public void SetCornerRadius(float radius) => CornerRadius = radius;
+        public void SetCornerRadius(float radius)
+        {
+        }
 
-        public void SetColor(Color color) => Color = color;
+        public void SetColor(Color color)
+        {
+        }
     }
 
     public class StateListDrawable : Drawable
     {
-        public List<KeyValuePair<int[], Drawable>> States { get; } = new List<KeyValuePair<int[], Drawable>>();
-
-        public void AddState(int[] stateSet, Drawable drawable) => States.Add(new KeyValuePair<int[], Drawable>(stateSet, drawable));
+        public void AddState(int[] stateSet, Drawable drawable)
+        {
+        }
     }
 
     public class ShapeDrawable : Drawable
     {
-        public ShapeDrawable(Shape shape) => Shape = shape;
-
-        public Shape Shape { get; }
+        public ShapeDrawable(Shape shape)
+        {
+        }
 
         public Paint Paint { get; } = new Paint();
     }
@@ -573,8 +548,8 @@ namespace Android.Graphics.Drawables.Shapes
 
     public class RoundRectShape : Shape
     {
-        public RoundRectShape(float[] outerRadii, RectF inset, float[] innerRadii) => OuterRadii = outerRadii;
-
-        public float[] OuterRadii { get; }
+        public RoundRectShape(float[] outerRadii, RectF inset, float[] innerRadii)
+        {
+        }
     }
 }

@@ -89,15 +89,7 @@ namespace KdsServer
 
         private static DateTime? Time(JsonNode node) => node == null ? null : DateTime.Parse(node.GetValue<string>(), CultureInfo.InvariantCulture);
 
-        // The app sends KitchenStatus as a number; its name (Open, Release) is taken too.
-        private static int Status(JsonNode item)
-        {
-            var status = item["KitchenStatus"];
-            if (status == null) return 0;
-            return status.GetValueKind() == System.Text.Json.JsonValueKind.String
-                ? (status.GetValue<string>() == "Release" ? 1 : 0)
-                : status.GetValue<int>();
-        }
+        private static int Status(JsonNode item) => item["KitchenStatus"]?.GetValue<int>() ?? 0;
 
         private JsonObject Find(string orderId) =>
             _orders.FirstOrDefault(o => Guid.Parse(o["Id"].GetValue<string>()) == Guid.Parse(orderId))?.AsObject();

@@ -51,6 +51,8 @@ namespace BelvoVia.Tests
                 Assert.NotNull(Text(detail, "7"));
                 Assert.NotNull(Text(detail, "Cliente 7"));
                 Assert.NotNull(Text(detail, "Cozinha"));
+                Assert.NotNull(Text(detail, "Comanda/Mesa:"));
+                Assert.Equal(Resource("Color5"), detail.BackgroundColor);
                 Assert.Equal(Resource("Color6"), Find<Frame>(detail, frame => frame.Content is CustomLabel label && label.Text == "Abrir").BackgroundColor);
                 RowBox(detail, "Burger").IsChecked = true;
                 RowBox(detail, "Soda").IsChecked = true;

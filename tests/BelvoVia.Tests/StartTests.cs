@@ -56,8 +56,12 @@ namespace BelvoVia.Tests
                 Assert.True(Utility.SelectedRemotePrinterEnabled);
                 Assert.Equal(1, Utility.SelectedRemotePrintersAvailableId);
                 Assert.Equal(3, Utility.SelectedElapsedTimeFilterReleasedOrdersIndex);
-                Assert.EndsWith("TimeRangeView=180", Utility.GetReleaseOrders);
             });
+            // The released board asks with the restored filter, whose button is the active one.
+            await device.Until(() => Utility.IsConnected, "connected");
+            await OnMain(() => Home.SelectItem(1));
+            await device.UntilShown("server: GET /api/Order/GetOrders/Query?KitchenStatus=1&MonitorCode=0&TimeRangeView=180");
+            await device.Until(() => ((ReleaseOrderView)Home.Children[1]).ElapsedTimeOptsModels[3].BackgroundColor == Resource("Color25"), "the 3h button active");
             var saved = await BlobCache.UserAccount.GetObject<ConfigurationModel>("kds_configuration");
             Assert.Equal(new[] { "Cozinha", "Bar" }, saved.PrinterOptsAvailable.Select(p => p.Name));
             Assert.Equal(2, saved.SelectedSoundListId);

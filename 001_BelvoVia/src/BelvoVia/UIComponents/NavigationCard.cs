@@ -17,8 +17,6 @@ namespace BelvoVia.UIComponents
             BindableProperty.Create(nameof(ButtonText), typeof(string), typeof(NavigationCard), AppResources.RELEASE_ORDER_VIEW,
                 propertyChanged: (bindable, oldValue, newValue) => ((NavigationCard)bindable).ActionButton.Text = (string)newValue);
 
-        private readonly Label _orderLabel = new Label { HorizontalOptions = LayoutOptions.Center, FontAttributes = FontAttributes.Bold };
-
         public NavigationCard()
         {
             ActionButton = new Button { Text = ButtonText };
@@ -29,7 +27,7 @@ namespace BelvoVia.UIComponents
             {
                 CornerRadius = 10,
                 Padding = 20,
-                Content = new StackLayout { Spacing = 15, Children = { _orderLabel, ActionButton, DetailButton } }
+                Content = new StackLayout { Spacing = 15, Children = { ActionButton, DetailButton } }
             };
         }
 
@@ -45,19 +43,6 @@ namespace BelvoVia.UIComponents
 
         private OrdersViewModel ViewModel => BindingContext as OrdersViewModel;
 
-        /// <summary>
-        /// The boards hand over the same view model each time, so the order is read when the card
-        /// is shown.
-        /// </summary>
-        protected override void OnPropertyChanged(string propertyName = null)
-        {
-            base.OnPropertyChanged(propertyName);
-            if (propertyName == nameof(IsVisible) && IsVisible && ViewModel?.Orders != null)
-            {
-                _orderLabel.Text = $"{ViewModel.Orders.OriginType}: {ViewModel.Orders.OrderCode}";
-            }
-        }
-
         private void OnActionButtonClicked(object sender, EventArgs e)
         {
             if (ViewModel.Orders.OrderType == OrderType.Open)
@@ -69,7 +54,7 @@ namespace BelvoVia.UIComponents
         private async void OnDetailButtonClicked(object sender, EventArgs e)
         {
             var viewModel = ViewModel;
-            viewModel.DetailView.SetData(viewModel.Orders, viewModel.Orders.BackColor);
+            viewModel.DetailView.SetData(viewModel.Orders, (Color)Application.Current.Resources["Color5"]);
             viewModel.VisibilityStatus(false);
             await Navigation.PushAsync(viewModel.DetailView);
         }
