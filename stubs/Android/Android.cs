@@ -1,5 +1,5 @@
 // Stand-in for Android (Mono.Android): the members the app's Android head calls, on a device
-// that is not there. Values are kept so they can be read back; nothing is drawn. The device's
+// that is not there. Only the values that are read back are kept; nothing is drawn. The device's
 // Wi-Fi address is 127.0.0.1, so the app's network scan stays on loopback.
 using System;
 using System.Collections.Concurrent;
@@ -221,8 +221,6 @@ namespace Android.Content.PM
 
     public enum Permission
     {
-        Denied = -1,
-        Granted = 0
     }
 }
 

@@ -18,6 +18,12 @@ namespace BelvoVia.Tests
     {
         private static SettingsView Settings => (SettingsView)Home.Children[2];
 
+        private static Entry UrlEntry => Find<Entry>(Settings, entry => entry.Text?.StartsWith("http") == true);
+
+        private static Button Confirm => Find<Button>(Settings, button => button.Text == "Sim" && button.Parent.Parent is StackLayout);
+
+        private static Grid Overlay => Find<Grid>(Settings, grid => grid.Children.OfType<LoadingIndicator>().Any());
+
         [Fact]
         public async Task TheConnectionIsWatchedAndItsLossShownAndHeard()
         {
@@ -73,20 +79,20 @@ namespace BelvoVia.Tests
 
             await OnMain(() =>
             {
-                Assert.Equal(device.Url, Find<Entry>(Settings, entry => entry.Text?.StartsWith("http") == true).Text);
+                Assert.Equal(device.Url, UrlEntry.Text);
                 Find<BindableRadioGroup>(Settings).Children.OfType<RadioButton>().ElementAt(2).IsChecked = true;
                 var printers = Find<Picker>(Settings);
                 Assert.Equal(new[] { "Cozinha", "Bar" }, printers.ItemsSource.Cast<string>());
                 printers.SelectedIndex = 1;
                 Find<CheckBox>(Settings).IsChecked = true;
-                Click(Find<Button>(Settings, button => button.Text == "Sim" && button.Parent.Parent is StackLayout));
+                Click(Confirm);
             });
 
             Assert.Contains("sound: Beep3.wav", device.Lines);
             await device.UntilShown("toast: As alterações foram salvas com sucesso! < br / >< br / > as alterações entram em vigor imediatamente");
             await OnMain(() =>
             {
-                Assert.False(Find<Grid>(Settings, grid => grid.Children.OfType<LoadingIndicator>().Any()).IsVisible);
+                Assert.False(Overlay.IsVisible);
                 Assert.Equal("Beep3.wav", Utility.SelectedSound);
                 Assert.Equal(1, Utility.SelectedRemotePrintersAvailableId);
                 Assert.True(Utility.SelectedRemotePrinterEnabled);
@@ -104,10 +110,9 @@ namespace BelvoVia.Tests
             await OnMain(() => Home.SelectItem(2));
             await device.UntilShown("page: Configurações");
             var warning = await OnMain(() => Find<WarningMessage>(Settings));
-            var overlay = await OnMain(() => Find<Grid>(Settings, grid => grid.Children.OfType<LoadingIndicator>().Any()));
-
-            var urlEntry = await OnMain(() => Find<Entry>(Settings, entry => entry.Text?.StartsWith("http") == true));
-            var confirm = await OnMain(() => Find<Button>(Settings, button => button.Text == "Sim" && button.Parent.Parent is StackLayout));
+            var overlay = await OnMain(() => Overlay);
+            var urlEntry = await OnMain(() => UrlEntry);
+            var confirm = await OnMain(() => Confirm);
 
             await OnMain(() => { urlEntry.Text = "http://127.0.0.1:9"; Click(confirm); });
             await device.Until(() => warning.IsVisible && overlay.IsVisible, "the warning card over the overlay");

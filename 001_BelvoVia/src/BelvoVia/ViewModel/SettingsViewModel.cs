@@ -23,7 +23,6 @@ namespace BelvoVia.ViewModel
         private string _textKdsUrlServer;
         private string _textKdsId;
         private List<string> _soundListAvailable;
-        private int _soundSelectedId;
         private int _soundListSelectedId;
         private List<string> _printNameListAvailable;
         private int _printersListSelectedId;
@@ -76,14 +75,14 @@ namespace BelvoVia.ViewModel
         }
 
         /// <summary>
-        /// The radio group's choice; it becomes the sound to confirm, which the preview plays.
+        /// The radio group's name for SoundListSelectedId, the sound to confirm, which the preview
+        /// plays.
         /// </summary>
         public int SoundSelectedId
         {
-            get => _soundSelectedId;
+            get => _soundListSelectedId;
             set
             {
-                _soundSelectedId = value;
                 SoundListSelectedId = value;
                 OnPropertyChanged();
             }
