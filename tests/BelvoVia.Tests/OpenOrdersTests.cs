@@ -120,7 +120,7 @@ namespace BelvoVia.Tests
             await OnMain(() => Click(card.ActionButton));
 
             await device.Until(() => Cards(Board).Count == 1, "the released order leaves the board");
-            await OnMain(() => Assert.False(card.IsVisible));
+            await device.Until(() => !card.IsVisible, "the card closed");
             Assert.Equal(new[] { "Burger", "Fries" }, await device.ServerItems(1));
             var print = device.Lines.ToList().FindIndex(line => line.StartsWith("print: Cozinha, order 1: 2 Burger, 1 Fries"));
             Assert.True(print >= 0 && print < device.Lines.ToList().FindIndex(line => line.StartsWith("server: PUT /api/OrderItem/UpdateItems/")));

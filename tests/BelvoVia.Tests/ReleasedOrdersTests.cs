@@ -50,6 +50,7 @@ namespace BelvoVia.Tests
             });
             await device.Until(() => !card.IsVisible, "the card closed");
             await device.UntilServerLists(0, "Cake");
+            await device.Until(() => Cards(Board).All(card => Order(card).OrderCode != 22), "the reopened order left the released board");
         }
     }
 }

@@ -491,7 +491,7 @@ namespace BelvoVia.ViewModel
         /// Releases every item of the order at once. Printing runs first if a remote printer is
         /// enabled, and any failure there is ignored so the release still goes ahead.
         /// </summary>
-        public void QuickReleaseOrders(object obj)
+        public async void QuickReleaseOrders(object obj)
         {
             var selectedOrderModel = obj as OrderModel;
             var restClient = new PrinterRest();     
@@ -523,12 +523,11 @@ namespace BelvoVia.ViewModel
             ReleasePreparedOrderCommand.Execute(new KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>>(
                 selectedOrderModel, releaseOrder));
             Utility.Navigation.SelectItem(1);
-            // This Task.Delay is not awaited, so there is no pause between the two tab switches.
-            System.Threading.Tasks.Task.Delay(100);
+            await System.Threading.Tasks.Task.Delay(100);
             Utility.Navigation.SelectItem(0);
             VisibilityStatus(false);
         }
-        public void QuickOpenOrders(object obj)
+        public async void QuickOpenOrders(object obj)
         {
             var selectedOrderModel = obj as OrderModel;
             var releaseOrder = new ObservableCollection<OrderDetailModel>();
@@ -539,7 +538,7 @@ namespace BelvoVia.ViewModel
             OpenPreparedOrderCommand.Execute(new KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>>(
                 selectedOrderModel, releaseOrder));
             Utility.Navigation.SelectItem(0);
-            System.Threading.Tasks.Task.Delay(100);
+            await System.Threading.Tasks.Task.Delay(100);
             Utility.Navigation.SelectItem(1);
             VisibilityStatus(false);
 
