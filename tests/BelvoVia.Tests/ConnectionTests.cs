@@ -37,8 +37,9 @@ namespace BelvoVia.Tests
 
             await device.Until(() => indicator.Color == Color.Red, "the disconnected colour", 30);
             await device.UntilShown("sound: BeepDisconnected.wav");
-            // Not configured in this run and unreachable: the next check shows Settings.
-            await device.Until(() => Home.CurrentPage == Settings, "the settings tab", 30);
+            // Not configured in this run and unreachable: Settings shows with the new colour, after
+            // its tab refresh.
+            await device.Until(() => Home.CurrentPage == Settings, "the settings tab", 3);
         }
 
         [Fact]

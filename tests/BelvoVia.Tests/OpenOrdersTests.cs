@@ -47,13 +47,21 @@ namespace BelvoVia.Tests
                 Assert.Equal(Resource("OpenOrderColor"), Order(Card(1)).BackColor);
             });
 
+            // Another monitor releases order 2 and reopens order 5: as many orders as before, one
+            // of them new, so the new-order beep sounds again.
             using (var client = new HttpClient())
             {
                 var body = $"{{\"Items\":[{{\"Id\":\"{Order(Card(2)).OrderDetailList[0].Id}\",\"KitchenStatus\":1}}]}}";
                 await client.PutAsync($"{device.Url}/api/OrderItem/UpdateItems/{Order(Card(2)).OrderId}",
                     new StringContent(body, Encoding.UTF8, "application/json"));
+                var salad = (await device.ServerOrders(1)).Single(order => (int)order["Code"] == 5);
+                body = $"{{\"Items\":[{{\"Id\":\"{salad["Items"][0]["Id"]}\",\"KitchenStatus\":0}}]}}";
+                await client.PutAsync($"{device.Url}/api/OrderItem/UpdateItems/{salad["Id"]}",
+                    new StringContent(body, Encoding.UTF8, "application/json"));
             }
-            await device.Until(() => Cards(Board).Count == 2, "the next poll drops the released order", 30);
+            await device.Until(() => Cards(Board).Select(card => Order(card).OrderCode).SequenceEqual(new[] { 5, 1, 3 }),
+                "the next poll drops the released order and shows the reopened one", 30);
+            Assert.Equal(2, device.Count("sound: Beep2.wav"));
         }
 
         [Fact]
@@ -133,12 +141,13 @@ namespace BelvoVia.Tests
             if (await Isolated.Enter(this)) return;
             await using var device = await Start(new System.Text.Json.Nodes.JsonArray(
                 Order(1, 2, Item("Burger", 2), Item("Fries", observation: "sem sal")),
-                Order(2, 1, Item("Burger"), Item("Fries"))));
+                Order(2, 1, Item("Burger"), Item("Fries"), Item("Fries"))));
             await device.Until(() => Cards(Board).Count == 2, "the orders");
             var drawer = await OnMain(() => Find<SummaryDrawer>(Board));
             var rows = await OnMain(() => Find<ListView>(drawer).ItemsSource.Cast<OrderDetailModel>().ToList());
 
-            Assert.Equal(new[] { "3 Burger ", "1 Fries sem sal", "1 Fries " }, rows.Select(r => $"{r.Count} {r.Content} {r.Comment}"));
+            // The second plain Fries adds to the plain row, not to the commented one before it.
+            Assert.Equal(new[] { "3 Burger ", "1 Fries sem sal", "2 Fries " }, rows.Select(r => $"{r.Count} {r.Content} {r.Comment}"));
             await OnMain(() =>
             {
                 Assert.Equal(DateTime.Now.ToString("dd/MMM"), drawer.FindByName<Label>("DateLabel").Text);

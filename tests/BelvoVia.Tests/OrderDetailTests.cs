@@ -68,6 +68,21 @@ namespace BelvoVia.Tests
         }
 
         [Fact]
+        public async Task AReleaseTheServerCannotTakeIsReportedAndTheDetailStays()
+        {
+            if (await Isolated.Enter(this)) return;
+            await using var device = await Start(new System.Text.Json.Nodes.JsonArray(Order(11, 1, Item("Burger"))));
+            var detail = await OpenDetail(device, 0, 11, 2);
+            device.StopServer();
+
+            await OnMain(() => { RowBox(detail, "Burger").IsChecked = true; Click(detail.Descendants().OfType<Button>().Single()); });
+
+            await device.UntilShown("toast: Opa, alguma coisa deu errado! < br / >Por favor, contacte seu Administrador");
+            await device.Until(() => !Find<ActivityIndicator>(detail).IsRunning, "the loader hidden");
+            await OnMain(() => Assert.Same(detail, DetailNavigation.CurrentPage));
+        }
+
+        [Fact]
         public async Task TickingAComboHeaderTicksItsComboAndTickAllTicksEveryRow()
         {
             if (await Isolated.Enter(this)) return;

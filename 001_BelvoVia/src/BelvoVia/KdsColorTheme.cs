@@ -123,7 +123,7 @@ namespace BelvoVia
         {
             get
             {
-                return Color.FromHex("#99eee");
+                return Color.FromHex("#99eeeeee");
             }
         }
         private Color Color17

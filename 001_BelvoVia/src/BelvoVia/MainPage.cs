@@ -67,7 +67,9 @@ namespace BelvoVia
             }
             if (!Utility.ConfiguredServer && !connection && !connection)
             {
-                Utility.Navigation.SelectItem(2);
+                // Posted like the changes above, so it runs on the UI thread and after their tab
+                // refresh.
+                Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() => Utility.Navigation.SelectItem(2));
             }
         }
     }

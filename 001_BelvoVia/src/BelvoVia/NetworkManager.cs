@@ -9,9 +9,9 @@ namespace BELVOVIA
     class NetworkManager
     {
         /// <summary>
-        /// The callback runs only when the body parses as a JSON array; the HTTP status code is not
-        /// examined. Any exception, including one thrown inside the callback, is logged and the
-        /// callback is never called.
+        /// The callback gets "Success" only when the body parses as a JSON array; the HTTP status
+        /// code is not examined. Any exception, including one thrown inside the callback, is logged
+        /// and reported to the callback as "Failure".
         /// </summary>
         public async static void GetRequestSendAsync(string url, Action<string, string, JArray> methodName)
         {
@@ -35,13 +35,14 @@ namespace BELVOVIA
             {
                 Console.WriteLine(e.Message);
                 Console.WriteLine(e.StackTrace);
+                methodName?.Invoke("Failure", e.Message, null);
             }
         }
 
         /// <summary>
         /// data is sent as its ToString() text; for a JObject that is its JSON. Success means the
-        /// body contains "true" anywhere, e.g. {"result":true}. On an exception neither outcome is
-        /// reported.
+        /// body contains "true" anywhere, e.g. {"result":true}. An exception is reported as
+        /// "Failure".
         /// </summary>
         public async static void PostRequestSendAsync(string url, object data, Action<string, string, string> methodName)
         {
@@ -74,6 +75,7 @@ namespace BELVOVIA
             {
                 Console.WriteLine(e.Message);
                 Console.WriteLine(e.StackTrace);
+                methodName?.Invoke("Failure", e.Message, null);
             }
         }
     }

@@ -27,6 +27,8 @@ namespace BELVOVIA
         public void SetData(OrderModel orderModel, Color BGColor)
         {
             OrderModel = orderModel;
+            // Picks left behind by the back button belong to the previous order.
+            this.PreparedOrdersList.Clear();
             this.BackgroundColor = BGColor;
             OrderDetails = orderModel.OrderDetailList;
             OrdersList.ItemsSource = OrderDetails;
@@ -35,8 +37,8 @@ namespace BELVOVIA
             this.OrderTimeValue.Text = orderModel.OrderTime;
             this.TimeElapsedValue.Text = orderModel.TimeElapsed;
 
-            // Only RELEASE orders switch the button to reopening; every other type keeps the XAML
-            // release text.
+            // Only RELEASE orders switch the button to reopening; every other type gets the XAML
+            // release text and colour back.
             if (orderModel.OrderType == OrderType.RELEASE)
             {
                 this.StatusValue.Text = "Released";
@@ -49,7 +51,8 @@ namespace BELVOVIA
             {
                 this.StatusValue.Text = "Open";
                 this.StatusFrame.BackgroundColor = (Color)Xamarin.Forms.Application.Current.Resources["Color6"];
-
+                this.SubmitButton.Text = AppResources.RELEASE_ITEM_BUTTON_TEXT;
+                this.SubmitButton.BackgroundColor = Xamarin.Forms.Color.FromHex("#42F5A1");
             }
         }
 
@@ -62,7 +65,7 @@ namespace BELVOVIA
         {
             var item = (OrderDetailModel)e.Item;
             // Tapping flips the item, and the count, list and flag move together; the bound
-            // checkbox then raises CheckedChanged, which also adjusts them for the same item.
+            // checkbox then raises CheckedChanged, which finds the list already matching.
             if (item.IsCheckboxSelected)
             {
                 this.OrderModel.SelectedItemCount--;
@@ -82,8 +85,9 @@ namespace BELVOVIA
             var item = (sender as XLabs.Forms.Controls.CheckBox).BindingContext as OrderDetailModel;
             // Recycled cells can raise CheckedChanged with a binding context from another order;
             // items outside OrderDetails are ignored so the count and list stay tied to this
-            // order.
-            if (this.OrderDetails.Contains(item))
+            // order. A change the list already shows, as after a tap on the row, is not counted
+            // again.
+            if (this.OrderDetails.Contains(item) && this.PreparedOrdersList.Contains(item) != e.Value)
             {
                 if (e.Value)
                 {
@@ -104,14 +108,16 @@ namespace BELVOVIA
         {
             LoaderLayout.IsVisible = true;
             Loader.IsRunning = true;
-            foreach (var list in PreparedOrdersList)
+            // The selection is copied first: clearing each flag makes its row's CheckedChanged
+            // remove the item from PreparedOrdersList.
+            var preparedItems = new ObservableCollection<OrderDetailModel>(PreparedOrdersList);
+            foreach (var list in preparedItems)
             {
                 list.IsCheckboxSelected = false;
             }
             // Checkboxes are cleared before the callback runs, so the handler receives the same
-            // item objects already marked unselected; the list itself is left intact until
-            // OnPreviousPageButtonClicked clears it.
-            PreparedOrderListAction?.Invoke(this.OrderModel, PreparedOrdersList);
+            // item objects already marked unselected.
+            PreparedOrderListAction?.Invoke(this.OrderModel, preparedItems);
         }
 
         /// <summary>

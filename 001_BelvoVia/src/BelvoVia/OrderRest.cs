@@ -19,8 +19,8 @@ namespace BELVOVIA
 
         public void GetAllOrders(Action<string, ObservableCollection<OrderModel>, ObservableCollection<OrderModel>> responseCallback)
         {
-            // Parse errors in the response handler are caught inside the network call, so
-            // responseCallback is then never invoked.
+            // A failed request, or a parse error in the response handler, reaches
+            // responseCallback as "Failure".
             NetworkManager.GetRequestSendAsync(ServerUrl.OpenOrdersData, (status, message, response) => { GetAllOrdersResponse(status, message, response, responseCallback); });
         }
 
@@ -76,8 +76,8 @@ namespace BELVOVIA
                             orderDetailModel.OrderCheckItemID = (items[iCounter1]["orderCheckItemId"] != null) ? items[iCounter1]["orderCheckItemId"].ToString() : "--";
                             orderDetailModel.Content = (items[iCounter1]["productShortName"] != null) ? items[iCounter1]["productShortName"].ToString() : "--";
 
-                            // Each item overwrites the order's Comment and HasComment, so only the
-                            // last item decides them.
+                            // The last item with an observation sets the order's Comment and
+                            // HasComment; items without one leave an earlier comment in place.
                             if (items[iCounter1]["observation"] != null && !string.IsNullOrEmpty(items[iCounter1]["observation"].ToString()))
                             {
                                 orderDetailModel.Comment = items[iCounter1]["observation"].ToString();
@@ -87,9 +87,11 @@ namespace BELVOVIA
                             }
                             else
                             {
-                                orderModel.HasComment = false;
                                 orderDetailModel.Comment = "--";
-                                orderModel.Comment = "--";
+                                if (!orderModel.HasComment)
+                                {
+                                    orderModel.Comment = "--";
+                                }
                                 orderDetailModel.IsCommentVisible = false;
 
                             }
@@ -107,6 +109,10 @@ namespace BELVOVIA
                 // Invoked after every successful poll, even when nothing new arrived.
                 responseCallback?.Invoke(status, OpenOrderCollection, NewOpenOrders);
 
+            }
+            else
+            {
+                responseCallback?.Invoke(status, OpenOrderCollection, NewOpenOrders);
             }
         }
 
@@ -149,12 +155,12 @@ namespace BELVOVIA
 
         }
         /// <summary>
-        /// Acts only on ids already in the list. After REMOVE the next poll treats that order as
-        /// new again. Action names are matched case-sensitively.
+        /// ADD acts only on ids not yet in the list, REMOVE only on ids in it. After REMOVE the next
+        /// poll treats that order as new again. Action names are matched case-sensitively.
         /// </summary>
         public void UpdateOrderIDList(int orderCheckCode, string action)
         {
-            if (OpenOrderIDList.Contains(orderCheckCode))
+            if (OpenOrderIDList.Contains(orderCheckCode) == action.Equals("REMOVE"))
             {
                 if (action.Equals("ADD"))
                 {

@@ -19,7 +19,7 @@ namespace BELVOVIA
             base.OnBindingContextChanged();
             OrderModel = BindingContext as OrderModel;
 
-            if (OrderModel != null && OrderModel.OrderType == OrderType.PROCESSING)
+            if (OrderModel != null && OrderModel.OrderType == OrderType.OPEN)
             {
                 OrderModel.ElapsedTimer = new Timer();
                 OrderModel.ElapsedTimer.Interval = 1000;

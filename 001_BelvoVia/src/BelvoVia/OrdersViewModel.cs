@@ -52,8 +52,6 @@ namespace BELVOVIA
 
         public event PostOrderStatusEvent OnOrderStatusChanged;
 
-        KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> KeyValuePair;
-
 
 
         public OrdersViewModel()
@@ -68,21 +66,20 @@ namespace BELVOVIA
         }
 
         /// <summary>
-        /// Sends the selected items back to open status. The pair is stored so the response
-        /// callback knows what was sent.
+        /// Sends the selected items back to open status. The pair is handed to the response
+        /// callback so it knows what was sent.
         /// </summary>
         private void OpenPreparedOrder(KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> keyValuePair)
         {
             // Without internet access nothing is posted; a toast is shown instead.
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
-                KeyValuePair = keyValuePair;
                 OrderModel selectedOrderModel = keyValuePair.Key;
 
                 ObservableCollection<OrderDetailModel> orderDetailsList = keyValuePair.Value;
 
                 OrderService.PostItemStatus(selectedOrderModel.OrderId, (int)OrderType.OPEN,
-                                                    orderDetailsList, OpenPreparedOrderResponse);
+                                                    orderDetailsList, response => OpenPreparedOrderResponse(response, keyValuePair));
             }
             else
             {
@@ -92,9 +89,9 @@ namespace BELVOVIA
 
         /// <summary>
         /// Runs on the UI thread because it mutates collections bound to the screen. It reads the
-        /// pair stored in the KeyValuePair field, so it applies to whichever request was sent last.
+        /// pair of its own request, so overlapping requests each move their own items.
         /// </summary>
-        private void OpenPreparedOrderResponse(String response)
+        private void OpenPreparedOrderResponse(String response, KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> keyValuePair)
         {
 
             Device.BeginInvokeOnMainThread(() =>
@@ -102,9 +99,9 @@ namespace BELVOVIA
                 if (response.Equals("Success"))
                 {
 
-                    OrderModel selectedOrderModel = KeyValuePair.Key;
+                    OrderModel selectedOrderModel = keyValuePair.Key;
 
-                    ObservableCollection<OrderDetailModel> orderDetailsList = KeyValuePair.Value;
+                    ObservableCollection<OrderDetailModel> orderDetailsList = keyValuePair.Value;
 
                     OrderModel existingOpenOrderModel = OpenOrdersModelList.SingleOrDefault(x => x.OrderId == selectedOrderModel.OrderId);
 
@@ -190,13 +187,12 @@ namespace BELVOVIA
         {
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
-                KeyValuePair = keyValuePair;
                 OrderModel selectedOrderModel = keyValuePair.Key;
 
                 ObservableCollection<OrderDetailModel> orderDetailsList = keyValuePair.Value;
 
                 OrderService.PostItemStatus(selectedOrderModel.OrderId, (int)OrderType.RELEASE,
-                                                    orderDetailsList, ReleasePreparedOrderResponse);
+                                                    orderDetailsList, response => ReleasePreparedOrderResponse(response, keyValuePair));
             }
             else
             {
@@ -208,7 +204,7 @@ namespace BELVOVIA
         /// This mirrors OpenPreparedOrderResponse with the direction reversed: items move from the
         /// open list into the released list.
         /// </summary>
-        private void ReleasePreparedOrderResponse(String response)
+        private void ReleasePreparedOrderResponse(String response, KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> keyValuePair)
         {
 
             Device.BeginInvokeOnMainThread(() =>
@@ -216,9 +212,9 @@ namespace BELVOVIA
                 if (response.Equals("Success"))
                 {
 
-                    OrderModel selectedOrderModel = KeyValuePair.Key;
+                    OrderModel selectedOrderModel = keyValuePair.Key;
 
-                    ObservableCollection<OrderDetailModel> orderDetailsList = KeyValuePair.Value;
+                    ObservableCollection<OrderDetailModel> orderDetailsList = keyValuePair.Value;
 
                     OrderModel existingReleaseOrderModel = ReleaseOrdersModelList.SingleOrDefault(x => x.OrderId == selectedOrderModel.OrderId);
 
@@ -321,6 +317,11 @@ namespace BELVOVIA
 
         private void UpdateSummaryData()
         {
+            // Nothing to rebuild until the summary has been requested once.
+            if (SummaryDataList == null)
+            {
+                return;
+            }
 
             OrdersItemNameList.Clear();
 
@@ -359,10 +360,9 @@ namespace BELVOVIA
                     }
                     else
                     {
-                        // The match is the first row with the same Content. A commented row with
-                        // that Content that was added earlier would also match here and take the
-                        // increment.
-                        OrderDetailModel existingOrderModel = SummaryDataList.FirstOrDefault(x => x.Content.Equals(orderDetailModel.Content));
+                        // The match is the first plain row with the same Content; commented rows
+                        // keep their own count.
+                        OrderDetailModel existingOrderModel = SummaryDataList.FirstOrDefault(x => x.Content.Equals(orderDetailModel.Content) && x.Comment.Equals("--"));
                         existingOrderModel.Count = existingOrderModel.Count + 1;
                     }
                 }

@@ -23,7 +23,10 @@ namespace BELVOVIA
                 {
                     lock (Instancelock)
                     {
-                        _Instance = new ServiceFactory();
+                        if (_Instance == null)
+                        {
+                            _Instance = new ServiceFactory();
+                        }
                     }
                 }
                 return _Instance;

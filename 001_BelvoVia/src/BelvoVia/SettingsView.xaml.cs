@@ -14,10 +14,8 @@ namespace BELVOVIA
             ServerUrlEntry.Text = Utility.KDSServerUrl;
             Radiobtn.ItemsSource = new List<string> { "Sound 1", "Sound 2", "Sound 3" };
             Radiobtn.CheckedChanged += Radiobtn_CheckedChanged;
-            // Subscribing before setting SelectedIndex = 0 makes the handler store "Beep1.wav" on
-            // every page open, so the saved choice is reset to the first sound rather than
-            // restored.
-            Radiobtn.SelectedIndex = 0;
+            // The saved sound is selected, so the handler stores the same choice again.
+            Radiobtn.SelectedIndex = Utility.SelectedSound == "Beep3.wav" ? 2 : Utility.SelectedSound == "Beep2.wav" ? 1 : 0;
 
             ServerUrlEntry.Text = Utility.KDSServerUrl;
             KDSIdEntry.Text = Utility.KDSId;

@@ -43,6 +43,12 @@ namespace BelvoVia.Services
                 // read skips it.
                 Utility.ServerDatetime = await _orderService.GetServerDateTimeSync();
             }
+            else
+            {
+                // A failed cache read applies nothing, and the printer list below is saved with
+                // the current settings.
+                _config = new ConfigurationModel();
+            }
             await LoadRemotePrintersConfiguration(LoadPrinters);
         }
 

@@ -22,7 +22,10 @@ namespace BelvoVia.Services
 
                 lock (InstanceLock)
                 {
-                    _instance = new ServiceFactory();
+                    // Checked again inside the lock, so a second thread waiting here keeps the first
+                    // thread's instance.
+                    if (_instance == null)
+                        _instance = new ServiceFactory();
                 }
 
                 return _instance;

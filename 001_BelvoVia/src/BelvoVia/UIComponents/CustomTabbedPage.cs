@@ -15,7 +15,7 @@ namespace BelvoVia.UIComponents
         public static readonly BindableProperty CommandProperty =
            BindableProperty.Create("Command",
                                     typeof(Command),
-                                    typeof(RippleStackLayout),
+                                    typeof(CustomTabbedPage),
                                     null,
                                     BindingMode.TwoWay);
 

@@ -33,11 +33,6 @@ namespace BelvoVia.ViewModel
         private ObservableCollection<OrderModel> _openOrdersModelList;
         private ObservableCollection<OrderModel> _openOrdersModelListBkp;
         private readonly Command _cellTappedCommand;
-        /// <summary>
-        /// Holds the order and items of the last status post so the async response handler knows
-        /// what to move; a second post before the first response arrives overwrites it.
-        /// </summary>
-        private KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> _keyValuePair;
 
         public OrderModel Orders;
 
@@ -91,10 +86,11 @@ namespace BelvoVia.ViewModel
         {
 		    if (Connectivity.NetworkAccess == NetworkAccess.Internet)
 		    {
-			    _keyValuePair = keyValuePair;
                 var orderId = keyValuePair.Key.OrderId;
                 var orderDetailList = keyValuePair.Value;
-                _orderService.PostItemStatus(orderId, 0, orderDetailList, OpenPreparedOrderResponse);
+                // Each post hands its own pair to its response, so a second post before the first
+                // response arrives moves the right items.
+                _orderService.PostItemStatus(orderId, 0, orderDetailList, response => OpenPreparedOrderResponse(response, keyValuePair));
 		    }
 		    else
 		    {
@@ -106,7 +102,7 @@ namespace BelvoVia.ViewModel
         /// Runs on the main thread because it changes collections bound to the UI. The response
         /// must not be null, or Equals throws.
         /// </summary>
-        private void OpenPreparedOrderResponse(string response)
+        private void OpenPreparedOrderResponse(string response, KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> keyValuePair)
         {
             Device.BeginInvokeOnMainThread(() =>
             {
@@ -115,8 +111,8 @@ namespace BelvoVia.ViewModel
                     // The open list may not have been loaded yet, so an empty one is created
                     // before items are merged into it.
                     _openOrdersModelList = _openOrdersModelList ?? new ObservableCollection<OrderModel>();
-                    var selectedOrderModel = _keyValuePair.Key;
-                    var orderDetailList = _keyValuePair.Value;
+                    var selectedOrderModel = keyValuePair.Key;
+                    var orderDetailList = keyValuePair.Value;
                     var openOrderModel = _openOrdersModelList?.SingleOrDefault(x => x.OrderCode == selectedOrderModel.OrderCode);
                     // When every item of the order was selected, the whole order moves: its id
                     // goes back into the tracked list and its released entry is removed. Otherwise
@@ -194,10 +190,9 @@ namespace BelvoVia.ViewModel
         {
 		    if (Connectivity.NetworkAccess == NetworkAccess.Internet)
 		    {
-			    _keyValuePair = keyValuePair;
                 var orderId = keyValuePair.Key.OrderId;
                 var orderDetailList = keyValuePair.Value;
-                _orderService.PostItemStatus(orderId, 1, orderDetailList, ReleasePreparedOrderResponse);
+                _orderService.PostItemStatus(orderId, 1, orderDetailList, response => ReleasePreparedOrderResponse(response, keyValuePair));
 		    }
 		    else
 		    {
@@ -205,14 +200,14 @@ namespace BelvoVia.ViewModel
             }
         }
 
-        private void ReleasePreparedOrderResponse(string response)
+        private void ReleasePreparedOrderResponse(string response, KeyValuePair<OrderModel, ObservableCollection<OrderDetailModel>> keyValuePair)
         {
             Device.BeginInvokeOnMainThread(() =>
             {
                 if (response.Equals("Success"))
                 {
-                    var selectedOrderModel = _keyValuePair.Key;
-                    var orderDetailList = _keyValuePair.Value;
+                    var selectedOrderModel = keyValuePair.Key;
+                    var orderDetailList = keyValuePair.Value;
                     // SingleOrDefault throws if two released entries share an OrderCode, so each
                     // code must appear at most once in the released list.
                     var releaseOrderModel = _releaseOrdersModelList.SingleOrDefault(x => x.OrderCode == selectedOrderModel.OrderCode);
@@ -300,11 +295,10 @@ namespace BelvoVia.ViewModel
                 {
                     order.OnCellTapped = _cellTappedCommand;
                     // Shows elapsed time as hours:minutes, e.g. 75 minutes gives "01:15". The
-                    // highlight colour applies when TotalHours is greater than 0, which holds for
-                    // any positive age.
+                    // highlight colour applies from 6 minutes on, as on the open cards.
                     var timeSpan = TimeSpan.FromSeconds((DateTime.Now - order.OrderDateTime).TotalSeconds);
                     order.TimeElapsed = $"{(int) timeSpan.TotalHours:D2}:{timeSpan.Minutes:D2}";
-                    order.BackColor = (timeSpan.TotalHours > 0 || timeSpan.Minutes > 5)
+                    order.BackColor = (timeSpan.TotalHours >= 1 || timeSpan.Minutes > 5)
                         ? (Color) Application.Current.Resources["Color19"]
                         : (Color) Application.Current.Resources["Color18"];
                 }
@@ -348,7 +342,7 @@ namespace BelvoVia.ViewModel
                             }
                             else
                             {
-                                var summaryItem = _summaryDataList?.FirstOrDefault(x => x.Content.Equals(detailModel.Content));
+                                var summaryItem = _summaryDataList?.FirstOrDefault(x => x.Content.Equals(detailModel.Content) && string.IsNullOrEmpty(x.Comment));
                                 if (summaryItem != null)
                                     summaryItem.Count += Convert.ToInt32(detailModel.Quantity);
                             }
@@ -410,14 +404,14 @@ namespace BelvoVia.ViewModel
                     {
                         var timeSpan = TimeSpan.FromSeconds((DateTime.Now - rc.OrderDateTime).TotalSeconds);
                         rc.TimeElapsed = $"{(int) timeSpan.TotalHours:D2}:{timeSpan.Minutes:D2}";
-                        rc.BackColor = (timeSpan.TotalHours > 0 || timeSpan.Minutes > 5)
+                        rc.BackColor = (timeSpan.TotalHours >= 1 || timeSpan.Minutes > 5)
                             ? (Color) Application.Current.Resources["Color19"]
                             : (Color) Application.Current.Resources["Color18"];
                         return rc;
                     }).ToList();
-                    // Plays the alert on the first load, or when there are more newly added orders
-                    // than there were orders in the previous snapshot.
-                    if ((_openOrdersModelListBkp == null || addedOrdersModelList.Count > _openOrdersModelListBkp.Count))
+                    // Plays the alert on the first load, or when an order is not in the previous
+                    // snapshot.
+                    if (_openOrdersModelListBkp == null || addedOrdersModelList.Any(added => _openOrdersModelListBkp.All(old => old.OrderId != added.OrderId)))
                     {
                         var audioPlayer = CrossSimpleAudioPlayer.Current;
                         audioPlayer.Load(Utility.SelectedSound);
@@ -461,12 +455,12 @@ namespace BelvoVia.ViewModel
         }
 
         /// <summary>
-        /// Builds an empty shell that copies the display fields of the source order into the target
-        /// list. OrderId is not copied, so the shell's OrderId keeps its default value.
+        /// Builds an empty shell that copies the id and display fields of the source order into the
+        /// target list.
         /// </summary>
         private static OrderModel CreateOrderModelForReleaseView(OrderModel selectedOrderModel, OrderType orderType)
         {
-            var orderModel = new OrderModel {OrderCode = selectedOrderModel.OrderCode};
+            var orderModel = new OrderModel {OrderCode = selectedOrderModel.OrderCode, OrderId = selectedOrderModel.OrderId};
             if (orderType == OrderType.Open)
             {
                 orderModel.BackColor = (Color) Application.Current.Resources["OpenOrderColor"];

@@ -78,8 +78,8 @@ namespace BelvoVia.Views
         {
             _ordersViewModel = ordersViewModel;
             _averageTimeOrders = ordersViewModel.AverageTimeOrders;
-            // OnAppearing adds this same handler again, so after both run a status change reaches
-            // the handler twice while OnDisappearing removes only one copy.
+            // Subscribed once for the page's life, and not on appearing: the pushed detail page
+            // hides this page, and the handler must still bring it back.
             _ordersViewModel.OnOrderStatusChanged += OnOrderStatusChangeHandler;
         }
 
@@ -158,7 +158,6 @@ namespace BelvoVia.Views
 
                 #region Event Registration
                 _ordersViewModel.OnOpenOrderClickedHandler += OnOrderItemClicked_DataHandler;
-                _ordersViewModel.OnOrderStatusChanged += OnOrderStatusChangeHandler;
                 _ordersViewModel.LoadSummaryHandler += LoadSummary_DataHandler;
                 _ordersViewModel.LoadOpenOrdersHandler += OrdersViewModel_LoadDataHandler;
                 _ordersViewModel.OnVisibilityStatusChanged += UpdateVisibility;
@@ -171,18 +170,14 @@ namespace BelvoVia.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            if (Utility.IsConnected)
-            {
-                #region Event Removal
-                // Handlers are removed only when connected, mirroring OnAppearing; if connectivity
-                // changed between the two calls, registrations can be left behind or added twice.
-                _ordersViewModel.LoadOpenOrdersHandler -= OrdersViewModel_LoadDataHandler;
-                _ordersViewModel.OnOpenOrderClickedHandler -= OnOrderItemClicked_DataHandler;
-                _ordersViewModel.LoadSummaryHandler -= LoadSummary_DataHandler;
-                _ordersViewModel.OnOrderStatusChanged -= OnOrderStatusChangeHandler;
-                _ordersViewModel.OnVisibilityStatusChanged -= UpdateVisibility;
-                #endregion Event Removal
-            }
+            #region Event Removal
+            // Handlers are removed whether or not connected, so a connection lost while the page
+            // was shown leaves none behind to be added twice.
+            _ordersViewModel.LoadOpenOrdersHandler -= OrdersViewModel_LoadDataHandler;
+            _ordersViewModel.OnOpenOrderClickedHandler -= OnOrderItemClicked_DataHandler;
+            _ordersViewModel.LoadSummaryHandler -= LoadSummary_DataHandler;
+            _ordersViewModel.OnVisibilityStatusChanged -= UpdateVisibility;
+            #endregion Event Removal
             // The overlay and card are always hidden when leaving the page, even when offline.
             OverlayNavigation.IsVisible = false;
             cardNavigation.IsVisible = false;

@@ -84,7 +84,7 @@ namespace BelvoVia.Views
             infoGrid.Children.Add(OrderId);
 
             IdValue = CreateLabel(0, 1, AppResources.FONT_REGULAR);
-            IdValue.SetBinding(Label.TextProperty, "OrderTime");
+            IdValue.SetBinding(Label.TextProperty, "OrderCode");
             infoGrid.Children.Add(IdValue);
 
             Status = CreateLabel(1, 0, AppResources.FONT_MEDIUM);

@@ -80,8 +80,6 @@ namespace BelvoVia.Views
         {
             LoaderLayout.IsVisible = false;
             Loader.IsRunning = false;
-            // The prepared list keeps growing across clicks, so it is emptied when leaving the
-            // page.
             _preparedOrdersList.Clear();
             CommonCheckbox.IsChecked = false;
             await Navigation.PopAsync();
@@ -189,8 +187,9 @@ namespace BelvoVia.Views
 
         private void ReleaseItemsButton_OnClicked(object sender, EventArgs e)
         {
-            // Snapshot with ToList so the ticked set is fixed before it is appended to the shared
-            // prepared list.
+            // The prepared list is refilled on each click, so a second release sends only the rows
+            // ticked now; ToList fixes the ticked set first.
+            _preparedOrdersList.Clear();
             foreach (var item in _orderModel.OrderDetailList.Where(item => item.IsChecked).ToList())
             {
                 _preparedOrdersList.Add(item);

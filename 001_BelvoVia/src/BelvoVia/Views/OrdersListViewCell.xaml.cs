@@ -130,18 +130,23 @@ namespace BelvoVia.Views
             // changed on the main thread.
             Device.BeginInvokeOnMainThread(() =>
             {
+                if (e.Action == NotifyCollectionChangedAction.Reset)
+                {
+                    ItemListLayout.Children.Clear();
+                }
+                // This relies on the layout's children matching the list one to one and in the
+                // same order; a replaced row is removed before its successor goes in at its index.
+                if (e.OldItems != null)
+                {
+                    ItemListLayout.Children.RemoveAt(e.OldStartingIndex);
+                }
                 if (e.NewItems != null)
                 {
                     var itemViewCell = new OrderItemViewCell();
-                    itemViewCell.SetData(((ObservableCollection<OrderDetailModel>)sender)[e.NewStartingIndex]);
+                    // The item comes with the event, since the list may have changed again by now.
+                    itemViewCell.SetData((OrderDetailModel)e.NewItems[0]);
 
-                    ItemListLayout.Children.Add(itemViewCell);
-                }
-                else if (e.OldItems != null)
-                {
-                    // This relies on the layout's children matching the list one to one and in the
-                    // same order.
-                    ItemListLayout.Children.RemoveAt(e.OldStartingIndex);
+                    ItemListLayout.Children.Insert(e.NewStartingIndex, itemViewCell);
                 }
             });
         }

@@ -76,6 +76,8 @@ namespace BelvoVia.Views
         public void SetOrderViewModel(OrdersViewModel ordersViewModel)
         {
             _ordersViewModel = ordersViewModel;
+            // Subscribed once for the page's life, as the pushed detail page needs it while this
+            // page is hidden.
             _ordersViewModel.OnOrderStatusChanged += OnOrderStatusChangeHandler;
         }
 
@@ -150,7 +152,6 @@ namespace BelvoVia.Views
                 Utility.KdsServerUrl = Utility.KdsServerUrl;
                 _ordersViewModel.GetReleaseOrderDataCommand?.Execute(null);
                 _ordersViewModel.OnReleasedOrderClickedHandler += OnOrderItemClicked_DataHandler;
-                _ordersViewModel.OnOrderStatusChanged += OnOrderStatusChangeHandler;
                 _ordersViewModel.LoadSummaryHandler += LoadSummary_DataHandler;
                 _ordersViewModel.LoadReleaseOrderHandler += LoadReleaseOrder_DataHandler;
                 _ordersViewModel.OnVisibilityStatusChanged += UpdateVisibility;
@@ -178,14 +179,11 @@ namespace BelvoVia.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            if (Utility.IsConnected)
-            {
-                _ordersViewModel.OnReleasedOrderClickedHandler -= OnOrderItemClicked_DataHandler;
-                _ordersViewModel.OnOrderStatusChanged -= OnOrderStatusChangeHandler;
-                _ordersViewModel.LoadSummaryHandler -= LoadSummary_DataHandler;
-                _ordersViewModel.LoadReleaseOrderHandler -= LoadReleaseOrder_DataHandler;
-                _ordersViewModel.OnVisibilityStatusChanged -= UpdateVisibility;
-            }
+            // Removed whether or not connected, so OnAppearing never adds a handler twice.
+            _ordersViewModel.OnReleasedOrderClickedHandler -= OnOrderItemClicked_DataHandler;
+            _ordersViewModel.LoadSummaryHandler -= LoadSummary_DataHandler;
+            _ordersViewModel.LoadReleaseOrderHandler -= LoadReleaseOrder_DataHandler;
+            _ordersViewModel.OnVisibilityStatusChanged -= UpdateVisibility;
             // Hidden whether or not connected, so the page always reappears with the card closed.
             OverlayNavigation.IsVisible = false;
             cardNavigation.IsVisible = false;

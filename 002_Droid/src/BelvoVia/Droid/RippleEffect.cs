@@ -69,8 +69,13 @@ namespace BelvoVia.Droid
                 states.AddState(new int[] { Android.Resource.Attribute.StatePressed }, gradientDrawable);
                 states.AddState(new int[] { Android.Resource.Attribute.StateFocused }, gradientDrawable);
                 states.AddState(new int[] { Android.Resource.Attribute.StateActivated }, gradientDrawable);
-                gradientDrawable.SetColor(normalColor);
-                states.AddState(new int[] { }, gradientDrawable);
+                // The resting state gets a drawable of its own, so the one above keeps pressedColor.
+                GradientDrawable normalDrawable = new GradientDrawable();
+                normalDrawable.SetShape(ShapeType.Rectangle);
+                normalDrawable.SetStroke(BorderWidth, BorderColor ?? Android.Graphics.Color.Transparent);
+                normalDrawable.SetCornerRadius(BorderRadius);
+                normalDrawable.SetColor(normalColor);
+                states.AddState(new int[] { }, normalDrawable);
             }
             else
             {

@@ -11,7 +11,7 @@ namespace BelvoVia.Services.NetworkHandler
 {
 	/// <summary>
 	/// Every call builds its own RestClient with a 5000 ms timeout and swallows exceptions,
-	/// returning a fallback or skipping the callback.
+	/// returning a fallback or reporting "Failure" to the callback.
 	/// </summary>
 	class NetworkManager
 	{
@@ -22,16 +22,20 @@ namespace BelvoVia.Services.NetworkHandler
 				var client = new RestClient(url);
 				client.Timeout = 5000;
 				var request = new RestRequest(Method.GET);
-				// Blocking call despite the Async name; the callback fires only on HTTP 200, so
-				// failures leave the caller without any notice.
+				// Blocking call despite the Async name; anything but HTTP 200 is reported as
+				// "Failure".
 				var response = client.Get<IEnumerable<OrderDomain>>(request);
 
 				if (response.StatusCode == HttpStatusCode.OK)
 				{
 					methodName?.Invoke("Success", "ok", response.Data);
 				}
+				else
+				{
+					methodName?.Invoke("Failure", "not ok", null);
+				}
 			}
-			catch { }
+			catch { methodName?.Invoke("Failure", "not ok", null); }
 		}
 
 		public static Task<string> GetAverageTimeAsync(string url)
@@ -107,8 +111,8 @@ namespace BelvoVia.Services.NetworkHandler
 				request.AddJsonBody(data);
 				var response = await client.PostAsync<bool>(request);
 
-				// Any false, missing or unparseable boolean body is reported as "Failure"; a
-				// thrown exception reports nothing.
+				// Any false, missing or unparseable boolean body, or a thrown exception, is
+				// reported as "Failure".
 				if (response == true)
 				{
 					methodName?.Invoke("Success", "ok", "");
@@ -118,7 +122,7 @@ namespace BelvoVia.Services.NetworkHandler
 					methodName?.Invoke("Failure", "not ok", "");
 				}
 			}
-			catch { }
+			catch { methodName?.Invoke("Failure", "not ok", ""); }
 		}
 
 		public async static void PostRequestSendRemotePrinterAsync(string url, RemotePrinterApiModel data, Action<string, string, string> methodName)
@@ -141,7 +145,7 @@ namespace BelvoVia.Services.NetworkHandler
 					methodName?.Invoke("Failure", "not ok", "");
 				}
 			}
-			catch { }
+			catch { methodName?.Invoke("Failure", "not ok", ""); }
 		}
 
 		public async static Task PutRequestSendAsync(string url, object data, Action<string, string, string> methodName)
@@ -163,7 +167,7 @@ namespace BelvoVia.Services.NetworkHandler
 					methodName?.Invoke("Failure", "not ok", "");
 				}
 			}
-			catch { }
+			catch { methodName?.Invoke("Failure", "not ok", ""); }
 		}
 
 		public static Task<bool> TestRequestSendAsync(string url)

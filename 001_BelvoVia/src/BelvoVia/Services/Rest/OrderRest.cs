@@ -23,7 +23,6 @@ namespace BelvoVia.Services.Rest
         public ObservableCollection<OrderModel> ReleaseOrderCollection = new ObservableCollection<OrderModel>();
         readonly TimeZoneConverter _timeZoneConverter = new TimeZoneConverter();
         readonly IStringConverter _stringConverter = new StringConverter();
-        private OrderType _orderType;
         /// <summary>
         /// Returns once the request is started. The callback fires later on whatever thread
         /// NetworkManager uses.
@@ -39,22 +38,20 @@ namespace BelvoVia.Services.Rest
         private void GetAllOrdersResponse(string status, IEnumerable<OrderDomain> orderDomain, Action<string, ObservableCollection<OrderModel>, ObservableCollection<OrderModel>, bool> responseCallback)
 
         {
-            // A non-success status leaves the collections and _orderType untouched and never calls
-            // the callback.
+            // A non-success status leaves the collections untouched and never calls the callback.
             if (status == "Success")
             {
                 // All three open-order collections are rebuilt from scratch, so orders missing
                 // from this response disappear. Orders that fail to convert are left out of all
                 // three.
                 NewOpenOrders.Clear();
-                _orderType = OrderType.Open;
                 OpenOrderIdList.Clear();
                 OpenOrderCollection.Clear();
                 if (orderDomain != null)
                 {
                     foreach (var order in orderDomain)
                     {
-                        OrderModel domain = this.GetModelFromObject(order);
+                        OrderModel domain = this.GetModelFromObject(order, OrderType.Open);
                         if (domain != null)
                         {
                             OpenOrderIdList.Add(domain.OrderId);
@@ -110,9 +107,9 @@ namespace BelvoVia.Services.Rest
         }
         public void UpdateOrderIdList(Guid orderId, string action)
         {
-            // The action only runs for ids already in the list, so "ADD" duplicates an existing
-            // id, and a new id is never added. Any other action string does nothing.
-            if (OpenOrderIdList.Contains(orderId))
+            // "ADD" adds an id not yet in the list and "REMOVE" drops one that is. Any other action
+            // string does nothing.
+            if (OpenOrderIdList.Contains(orderId) == action.Equals("REMOVE"))
             {
                 // Equals throws if action is null.
                 if (action.Equals("ADD"))
@@ -161,9 +158,8 @@ namespace BelvoVia.Services.Rest
         {
             if (status == "Success")
             {
-                _orderType = OrderType.Release;
-                // The collection is cleared and refilled on the UI thread. The callback below runs
-                // without waiting for it, so it may see the collection before it is refilled.
+                // The collection is cleared and refilled on the UI thread, and the callback runs there
+                // once it is refilled.
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     ReleaseOrderCollection?.Clear();
@@ -171,29 +167,29 @@ namespace BelvoVia.Services.Rest
                     {
                         foreach (var item in response)
                         {
-                            if (item != null && ReleaseOrderCollection != null)
+                            // Orders that fail to convert are left out, as open orders are.
+                            if (item != null && ReleaseOrderCollection != null && GetModelFromObject(item, OrderType.Release) is OrderModel model)
                             {
-                                // GetModelFromObject can return null, and a null is added to the
-                                // collection as is.
-                                ReleaseOrderCollection.Add(GetModelFromObject(item));
+                                ReleaseOrderCollection.Add(model);
                             }
                         }
                     }
-                });
 
-                if (responseCallback != null)
-                {
-                    responseCallback.Invoke(status, ReleaseOrderCollection);
-                }
+                    if (responseCallback != null)
+                    {
+                        responseCallback.Invoke(status, ReleaseOrderCollection);
+                    }
+                });
             }
         }
         #endregion
         /// <summary>
         /// Maps one server order to a display model. Any exception, including a null Items list or
-        /// a non-numeric ComboId, makes the whole order return null instead of propagating. Open
-        /// order callers skip null models.
+        /// a non-numeric ComboId, makes the whole order return null instead of propagating. Callers
+        /// skip null models. The order type comes from the fetch, so overlapping open and released
+        /// fetches each stamp their own orders.
         /// </summary>
-        private OrderModel GetModelFromObject(OrderDomain order)
+        private OrderModel GetModelFromObject(OrderDomain order, OrderType orderType)
         {
             try
             {
@@ -238,10 +234,7 @@ namespace BelvoVia.Services.Rest
                 {
                     timeElapsed = "--";
                 }
-                // _orderType is set by whichever fetch ran last, so a release and an open fetch
-                // that overlap can stamp each other's orders with the wrong type, colour and time
-                // text.
-                if (OrderType.Release == this._orderType)
+                if (OrderType.Release == orderType)
                 {
                     if (order.ReleasedDateTime.HasValue && !string.IsNullOrEmpty(order.ReleasedDateTime.ToString()))
                     {
@@ -275,7 +268,7 @@ namespace BelvoVia.Services.Rest
                     PlataformCode = string.IsNullOrEmpty(order.platformCode) ? null : _stringConverter.ConverterToCamelCase(order.platformCode),
                     TypeOfDelivery = order.TypeOfDelivery == "Entrega" ? AppResources.DELIVERY : order.TypeOfDelivery == "Retirada" ? AppResources.PICKUP : string.Empty,
                     PosDescription = order.PosDescription,
-                    OrderType = this._orderType,
+                    OrderType = orderType,
                     OriginType = type,
                     Origin = order.Origin,
                     OrderDateTime = orderDatetime,
@@ -292,7 +285,7 @@ namespace BelvoVia.Services.Rest
                     IfoodShortCode = order.IfoodShortCode,
                     PasswordOrder = order.PasswordOrder,
                     BackColor =
-                    this._orderType == OrderType.Open ? order.InProduction ?
+                    orderType == OrderType.Open ? order.InProduction ?
                     (Color)Application.Current.Resources["InProductionOrderColor"] : (Color)Application.Current.Resources["OpenOrderColor"] : (Color)Application.Current.Resources["Color7"],
                     OrderDetailList = new ObservableCollection<OrderDetailModel>()
                 };
@@ -329,7 +322,7 @@ namespace BelvoVia.Services.Rest
                                     ComboName = !string.IsNullOrEmpty(subitem.ComboName) ? subitem.ComboName : "--",
                                     ComboId = subitem.ComboId == null ? null : subitem.ComboId.ToString(),
                                     IsCanceled = subitem.IsCanceled,
-                                    OrderType = _orderType,
+                                    OrderType = orderType,
                                     ComboObservation = subitem.ComboObservation
                                 };
                                 orderDomains.OrderDetailList.Add(comboItemOrders);
@@ -348,7 +341,7 @@ namespace BelvoVia.Services.Rest
                         ComboName = !string.IsNullOrEmpty(subitem.ComboName) ? subitem.ComboName : "--",
                         ComboId = subitem.ComboId == null ? null : subitem.ComboId.ToString(),
                         IsCanceled = subitem.IsCanceled,
-                        OrderType = _orderType,
+                        OrderType = orderType,
                     };
                     if (subitem.Observation != null && !string.IsNullOrWhiteSpace(subitem.Observation))
                     {
