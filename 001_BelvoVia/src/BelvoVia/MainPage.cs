@@ -67,9 +67,12 @@ namespace BelvoVia
             }
             if (!Utility.ConfiguredServer && !connection && !connection)
             {
-                // Posted like the changes above, so it runs on the UI thread and after their tab
-                // refresh.
-                Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() => Utility.Navigation.SelectItem(2));
+                // Off the UI thread the switch is posted like the changes above, so it runs on it
+                // and after their tab refresh.
+                if (Device.IsInvokeRequired)
+                    Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() => Utility.Navigation.SelectItem(2));
+                else
+                    Utility.Navigation.SelectItem(2);
             }
         }
     }
