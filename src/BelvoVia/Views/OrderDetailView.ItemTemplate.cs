@@ -12,21 +12,10 @@ namespace BelvoVia.Views
     public partial class OrderDetailView : ContentPage
     {
         /// <summary>
-        /// Loads the order list's row template: each row is built by CreateOrderDetailCell.
-        /// </summary>
-        private class OrderItemTemplate
-        {
-            internal object[] parentValues;
-            internal OrderDetailView root;
-
-            internal object LoadDataTemplate() => root.CreateOrderDetailCell();
-        }
-
-        /// <summary>
         /// Builds one row template of the order list: quantity, item name and tick box on the first
         /// grid row, with the cooking note on the second.
         /// </summary>
-        private ViewCell CreateOrderDetailCell ()
+        private ViewCell CreateOrderDetailCell()
         {
             var grid = new Grid
             {
@@ -66,7 +55,7 @@ namespace BelvoVia.Views
             // Binding the context to "." hands the whole row item to the box, so the
             // CheckedChanged handler can reach it through its sender's BindingContext.
             checkBox.SetBinding(BindableObject.BindingContextProperty, ".");
-            checkBox.CheckedChanged += CheckBox_CheckedChanged_1;
+            checkBox.CheckedChanged += ItemCheckBox_CheckedChanged;
             checkBox.HorizontalOptions = LayoutOptions.End;
             // The IsChecked binding is set after the handler is attached, so applying the item's
             // stored value can raise CheckedChanged as the row is bound.

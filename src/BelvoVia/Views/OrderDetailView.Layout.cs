@@ -223,7 +223,7 @@ namespace BelvoVia.Views
             };
             Grid.SetRow(CommonCheckbox, 0);
             Grid.SetColumn(CommonCheckbox, 2);
-            CommonCheckbox.CheckedChanged += CheckBox_CheckedChanged;
+            CommonCheckbox.CheckedChanged += CommonCheckbox_CheckedChanged;
             detailGrid.Children.Add(CommonCheckbox);
 
             var separator = new BoxView { BackgroundColor = Color.LightGray };
@@ -243,10 +243,7 @@ namespace BelvoVia.Views
             Grid.SetColumn(OrdersList, 0);
             Grid.SetColumnSpan(OrdersList, 3);
             OrdersList.SetBinding(ListView.ItemsSourceProperty, "_orderModel.OrderDetailList");
-            var itemTemplateLoader = new OrderItemTemplate { root = this };
-            var itemTemplate = new DataTemplate(itemTemplateLoader.LoadDataTemplate);
-            itemTemplateLoader.parentValues = new object[] { itemTemplate, OrdersList, detailGrid, detailFrame, mainGrid, null, this };
-            OrdersList.ItemTemplate = itemTemplate;
+            OrdersList.ItemTemplate = new DataTemplate(CreateOrderDetailCell);
             detailGrid.Children.Add(OrdersList);
 
             var selectionLayout = new StackLayout
@@ -362,9 +359,7 @@ namespace BelvoVia.Views
             LoaderLayout.Children.Add(Loader);
             mainGrid.Children.Add(LoaderLayout);
 
-            var scrollView = new ScrollView { Content = mainGrid };
-            itemTemplateLoader.parentValues[5] = scrollView;
-            Content = scrollView;
+            Content = new ScrollView { Content = mainGrid };
         }
     }
 }

@@ -94,7 +94,7 @@ namespace BelvoVia.Views
             CommonCheckbox.IsChecked = false;
         }
 
-        private void CheckBox_CheckedChanged(object sender, CheckedChangedEventArgs e)
+        private void CommonCheckbox_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
             if (e.Value)
             {
@@ -148,7 +148,7 @@ namespace BelvoVia.Views
             }
         }
 
-        private void CheckBox_CheckedChanged_1(object sender, CheckedChangedEventArgs e)
+        private void ItemCheckBox_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
             // Setting IsChecked in the select-all loop fires this handler for every row; the flag
             // turns those calls into no-ops so each one does not recount or reset the header
@@ -179,7 +179,7 @@ namespace BelvoVia.Views
             _notAllChecked = (_orderModel.SelectedItemCount > 0 &&
                               !(_orderModel.OrderDetailList.Count == _orderModel.SelectedItemCount));
             var selectAll = (_orderModel.OrderDetailList.Count == _orderModel.SelectedItemCount);
-            // Changing this raises CheckBox_CheckedChanged, so _notAllChecked must be set first to
+            // Changing this raises CommonCheckbox_CheckedChanged, so _notAllChecked must be set first to
             // stop a partial untick from clearing every row.
             CommonCheckbox.IsChecked = selectAll;
             UpdateStatusButton(selectAll);
@@ -226,9 +226,9 @@ namespace BelvoVia.Views
                     DependencyService.Get<IToastMessage>().Show(AppResources.STATUS_ERROR_MESSAGE);
                 }
             }
-            catch (Exception ex)
+            catch
             {
-                var e1 = ex.Message;
+                // ignored
             }
         }
     }
