@@ -45,18 +45,18 @@ namespace BelvoVia
             IsPresented = false;
         }
 
-        void UpdateIndicatorView(bool connection, Plugin.SimpleAudioPlayer.ISimpleAudioPlayer warnindSound, Color coloIndicatorView)
+        void UpdateIndicatorView(bool connection, Plugin.SimpleAudioPlayer.ISimpleAudioPlayer warningSound, Color colorIndicatorView)
         {
             // Acts only when the color actually changes, so repeated identical reports neither
             // replay the sound nor reset the tabs; skipped entirely while configuring.
-            if (IndicatorView.Color != coloIndicatorView && !Utility.InConfiguring)
+            if (IndicatorView.Color != colorIndicatorView && !Utility.InConfiguring)
             {
                 // The handler may be raised off the UI thread, and the sound, icon and tab changes
                 // must run on it.
                 Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    warnindSound.Play();
-                    IndicatorView.Color = coloIndicatorView;
+                    warningSound.Play();
+                    IndicatorView.Color = colorIndicatorView;
                     // Selecting tab 1 and then tab 0 forces the home tab to be reselected and
                     // refreshed.
                     Home.SelectItem(1);
@@ -65,7 +65,7 @@ namespace BelvoVia
                     IsPresented = false; 
                 });
             }
-            if (!Utility.ConfiguredServer && !connection && !connection)
+            if (!Utility.ConfiguredServer && !connection)
             {
                 // Off the UI thread the switch is posted like the changes above, so it runs on it
                 // and after their tab refresh.

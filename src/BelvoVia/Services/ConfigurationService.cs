@@ -29,7 +29,6 @@ namespace BelvoVia.Services
                 Utility.SelectedRemotePrinterEnabled = _config.SelectedRemotePrinterEnabled;
                 Utility.SelectedRemotePrintersAvailableId = _config.SelectedRemotePrinterId;
                 Utility.RemotePrintersAvailable = _config.PrinterOptsAvailable;
-                Utility.SelectedElapsedTimeFilterReleasedOrdersIndex = _config.SelectedElapsedTimeFilterReleasedOrdersIndex;
                 // An index past the end of the option list falls back to 0, and that value goes
                 // back into _config so the next save stores it.
                 if (_config.SelectedElapsedTimeFilterReleasedOrdersIndex < Utility.ElapsedTimeFilterReleasedOrdersOptionList.Count)
@@ -58,7 +57,7 @@ namespace BelvoVia.Services
         /// </summary>
         public async Task LoadRemotePrintersConfiguration(Action<List<PrinterModel>> methodName)
         {
-            var list = await _printerRest.GetRemotePrintersAvailableASync();
+            var list = await _printerRest.GetRemotePrintersAvailableAsync();
             if (list != null)
             {
                 var printerList = list.ToList();

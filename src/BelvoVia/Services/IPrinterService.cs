@@ -8,6 +8,6 @@ namespace BelvoVia.Services
     /// </summary>
     public interface IPrinterService
     {
-        Task<IEnumerable<Model.PrinterModel>> GetRemotePrintersAvailableASync();
+        Task<IEnumerable<Model.PrinterModel>> GetRemotePrintersAvailableAsync();
     }
 }

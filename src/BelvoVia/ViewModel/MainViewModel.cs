@@ -20,7 +20,7 @@ namespace BelvoVia.ViewModel
 	public class MainViewModel : INotifyPropertyChanged
 	{
 		public ICommand GetConnectionCommand;
-		private ISimpleAudioPlayer WarnindSound;
+		private ISimpleAudioPlayer _warningSound;
 
 
 
@@ -40,7 +40,7 @@ namespace BelvoVia.ViewModel
 
 		// Fim>>  Variaveis>>
 
-		public delegate void StatusConnectionHandler(bool connectionStatus, ISimpleAudioPlayer warnindSound, Color colorIndicatorView);
+		public delegate void StatusConnectionHandler(bool connectionStatus, ISimpleAudioPlayer warningSound, Color colorIndicatorView);
 
 		public event StatusConnectionHandler StatusConnection;
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -104,7 +104,7 @@ namespace BelvoVia.ViewModel
 			bool connectionStatus = await DependencyService.Get<Services.IConnectionService>().VerifyConnection(Utility.KdsServerUrl);
 
 			// Each check loads a new file into this shared player, replacing the previous one.
-			WarnindSound = CrossSimpleAudioPlayer.Current;
+			_warningSound = CrossSimpleAudioPlayer.Current;
 
 			if (connectionStatus)
 			{
@@ -113,27 +113,27 @@ namespace BelvoVia.ViewModel
 				Utility.IsConnected = true;
 
 				// The beep is only loaded here, never played; listeners receive the loaded player.
-				WarnindSound.Load("BeepConnected.wav");
+				_warningSound.Load("BeepConnected.wav");
 				Color colorIndicatorView = Color.MediumSpringGreen;
 
-				OnStatusConnection(connectionStatus, WarnindSound, colorIndicatorView);
+				OnStatusConnection(connectionStatus, _warningSound, colorIndicatorView);
 			}
 			else
 			{
 				Utility.IsConnected = false;
 
-				WarnindSound.Load("BeepDisconnected.wav");
+				_warningSound.Load("BeepDisconnected.wav");
 				Color colorIndicatorView = Color.Red;
 
-				OnStatusConnection(connectionStatus, WarnindSound, colorIndicatorView);
+				OnStatusConnection(connectionStatus, _warningSound, colorIndicatorView);
 
 			}
 
 		}
 
-		protected virtual void OnStatusConnection(bool connection, ISimpleAudioPlayer warnindSound, Color colorIndicatorView)
+		protected virtual void OnStatusConnection(bool connection, ISimpleAudioPlayer warningSound, Color colorIndicatorView)
 		{
-			StatusConnection?.Invoke(connection, warnindSound, colorIndicatorView);
+			StatusConnection?.Invoke(connection, warningSound, colorIndicatorView);
 		}
 
 

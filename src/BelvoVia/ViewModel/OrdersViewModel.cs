@@ -287,7 +287,7 @@ namespace BelvoVia.ViewModel
             }
         }
 
-        private void ReleaseOrderResponse(string arg1, ObservableCollection<OrderModel> orderList)
+        private void ReleaseOrderResponse(string status, ObservableCollection<OrderModel> orderList)
         {
             Device.BeginInvokeOnMainThread(() =>
             {
@@ -296,7 +296,7 @@ namespace BelvoVia.ViewModel
                     order.OnCellTapped = _cellTappedCommand;
                     // Shows elapsed time as hours:minutes, e.g. 75 minutes gives "01:15". The
                     // highlight colour applies from 6 minutes on, as on the open cards.
-                    var timeSpan = TimeSpan.FromSeconds((DateTime.Now - order.OrderDateTime).TotalSeconds);
+                    var timeSpan = DateTime.Now - order.OrderDateTime;
                     order.TimeElapsed = $"{(int) timeSpan.TotalHours:D2}:{timeSpan.Minutes:D2}";
                     order.BackColor = (timeSpan.TotalHours >= 1 || timeSpan.Minutes > 5)
                         ? (Color) Application.Current.Resources["Color19"]
@@ -402,7 +402,7 @@ namespace BelvoVia.ViewModel
                         return rc;
                     }).Select(rc =>
                     {
-                        var timeSpan = TimeSpan.FromSeconds((DateTime.Now - rc.OrderDateTime).TotalSeconds);
+                        var timeSpan = DateTime.Now - rc.OrderDateTime;
                         rc.TimeElapsed = $"{(int) timeSpan.TotalHours:D2}:{timeSpan.Minutes:D2}";
                         rc.BackColor = (timeSpan.TotalHours >= 1 || timeSpan.Minutes > 5)
                             ? (Color) Application.Current.Resources["Color19"]

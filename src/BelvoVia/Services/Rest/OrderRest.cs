@@ -51,12 +51,12 @@ namespace BelvoVia.Services.Rest
                 {
                     foreach (var order in orderDomain)
                     {
-                        OrderModel domain = this.GetModelFromObject(order, OrderType.Open);
-                        if (domain != null)
+                        OrderModel orderModel = this.GetModelFromObject(order, OrderType.Open);
+                        if (orderModel != null)
                         {
-                            OpenOrderIdList.Add(domain.OrderId);
-                            NewOpenOrders.Add(domain);
-                            OpenOrderCollection.Add(domain);
+                            OpenOrderIdList.Add(orderModel.OrderId);
+                            NewOpenOrders.Add(orderModel);
+                            OpenOrderCollection.Add(orderModel);
                         }
                     }
                 }
@@ -94,11 +94,11 @@ namespace BelvoVia.Services.Rest
                 , orderDomain, (status, message, response) =>
                 {
                     // Only the status is forwarded. The response body and message are ignored.
-                    this.GetAllOrdersResponse(status, responseCallback);
+                    this.PostItemStatusResponse(status, responseCallback);
                 });
         }
 
-        private void GetAllOrdersResponse(string status, Action<string> responseCallback)
+        private void PostItemStatusResponse(string status, Action<string> responseCallback)
         {
             if (responseCallback != null)
             {
@@ -195,8 +195,8 @@ namespace BelvoVia.Services.Rest
             {
                 string type;
                 DateTime orderDatetime = new DateTime();
-                string timeElapsed = "";
-                string time;
+                string orderTime = "";
+                string timeElapsed;
                 switch (order.OriginType)
                 {
                     case OriginType.Coupon:
@@ -226,13 +226,13 @@ namespace BelvoVia.Services.Rest
                     DateTime localtime = _timeZoneConverter.ConvertDateTime(orderDatetime).Result;
                     try
                     {
-                        timeElapsed = localtime.ToString("HH:mm");
+                        orderTime = localtime.ToString("HH:mm");
                     }
                     catch { }
                 }
                 else
                 {
-                    timeElapsed = "--";
+                    orderTime = "--";
                 }
                 if (OrderType.Release == orderType)
                 {
@@ -245,20 +245,20 @@ namespace BelvoVia.Services.Rest
                         converted = converted.ToLocalTime();
                         // The release time takes the TimeElapsed slot on the model. Open orders
                         // always get "--:--" there.
-                        time = converted.ToString("dd-MM-yy HH:mm:ss");
+                        timeElapsed = converted.ToString("dd-MM-yy HH:mm:ss");
                     }
                     else
                     {
-                        time = "--:--";
+                        timeElapsed = "--:--";
                     }
                 }
                 else
                 {
-                    time = "--:--";
+                    timeElapsed = "--:--";
                 }
 
 
-                OrderModel orderDomains = new OrderModel
+                OrderModel orderModel = new OrderModel
                 {
                     Title = order.Title,
                     OrderCode = order.Code,
@@ -272,8 +272,8 @@ namespace BelvoVia.Services.Rest
                     OriginType = type,
                     Origin = order.Origin,
                     OrderDateTime = orderDatetime,
-                    OrderTime = timeElapsed,
-                    TimeElapsed = time,
+                    OrderTime = orderTime,
+                    TimeElapsed = timeElapsed,
                     InProduction = order.InProduction,
                     CreatedBy = order.CreatedBy,
                     DeliveryDateTime = order.DeliveryDateTime,
@@ -294,18 +294,18 @@ namespace BelvoVia.Services.Rest
                 // Tracks the last ComboId seen, so a combo header is added only when ComboId
                 // changes between consecutive items. Items of one combo must arrive adjacent, or
                 // the header repeats. A combo with ComboId 0 never gets a header, because the
-                // counter starts at 0.
-                var subItemCounter = 0;
+                // last id starts at 0.
+                var lastComboId = 0;
                 foreach (var subitem in order.Items)
                 {
-                    if (subitem.ComboName != null && !string.IsNullOrEmpty(subitem.ComboName))
+                    if (!string.IsNullOrEmpty(subitem.ComboName))
                     {
                         // Convert.ToInt32 on a null ComboId gives 0. A non-numeric value throws
                         // and drops the whole order.
                         int comboId = Convert.ToInt32(subitem.ComboId);
-                        if (subItemCounter != comboId)
+                        if (lastComboId != comboId)
                         {
-                            subItemCounter = comboId;
+                            lastComboId = comboId;
                             // When the combo name equals the item name, ignoring case and
                             // surrounding spaces, no separate header is added and the item line
                             // alone stands for the combo.
@@ -325,7 +325,7 @@ namespace BelvoVia.Services.Rest
                                     OrderType = orderType,
                                     ComboObservation = subitem.ComboObservation
                                 };
-                                orderDomains.OrderDetailList.Add(comboItemOrders);
+                                orderModel.OrderDetailList.Add(comboItemOrders);
                             }
                         }
                     }
@@ -343,7 +343,7 @@ namespace BelvoVia.Services.Rest
                         IsCanceled = subitem.IsCanceled,
                         OrderType = orderType,
                     };
-                    if (subitem.Observation != null && !string.IsNullOrWhiteSpace(subitem.Observation))
+                    if (!string.IsNullOrWhiteSpace(subitem.Observation))
                     {
                         // Canceled items get a red background and a prefix. Others get a grey one.
                         orderDetailModel.Comment = orderDetailModel.IsCanceled ? " CANCELADO - " + subitem.Observation : subitem.Observation;
@@ -365,12 +365,12 @@ namespace BelvoVia.Services.Rest
                         orderDetailModel.BgColor = orderDetailModel.IsCanceled ? Color.FromHex("#d62727") : Color.FromHex("#898989");
                         // Any item without an observation resets the order-level comment flags,
                         // whatever earlier items had.
-                        orderDomains.HasComment = false;
-                        orderDomains.Comment = "";
+                        orderModel.HasComment = false;
+                        orderModel.Comment = "";
                     }
-                    orderDomains.OrderDetailList.Add(orderDetailModel);
+                    orderModel.OrderDetailList.Add(orderDetailModel);
                 }
-                return orderDomains;
+                return orderModel;
             }
             catch
             {

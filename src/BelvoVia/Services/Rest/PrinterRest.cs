@@ -11,7 +11,7 @@ namespace BelvoVia.Services.Rest
 	{
 		#region Get
 
-		public async Task<IEnumerable<PrinterModel>> GetRemotePrintersAvailableASync()
+		public async Task<IEnumerable<PrinterModel>> GetRemotePrintersAvailableAsync()
 		{
 			// The inner call runs synchronously and only wraps its result, so this await adds no
 			// concurrency; a null result means the request failed or did not return OK.
