@@ -22,10 +22,8 @@ namespace BelvoVia.Droid
         protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
         {
             base.OnElementChanged(e);
-            var oldElement = e.OldElement;
-            var newElement = e.NewElement;
 
-            if (newElement != null)
+            if (e.NewElement != null)
             {
                 try
                 {
@@ -39,9 +37,9 @@ namespace BelvoVia.Droid
                     // 4.
                     control.SetPadding((int)customLabel.LabelPadding.Left, (int)customLabel.LabelPadding.Top, (int)customLabel.LabelPadding.Right, (int)customLabel.LabelPadding.Bottom);
                 }
-                catch (Exception e1)
+                catch (Exception ex)
                 {
-                    Console.WriteLine(e1.Message);
+                    Console.WriteLine(ex.Message);
                 }
             }
         }

@@ -44,7 +44,7 @@ namespace BelvoVia.Droid
                 // Expects the bar as the second child of a RelativeLayout at index 0. Otherwise
                 // the cast throws, the bar stays null and no height is ever sent.
                 var layoutGroup = (Android.Widget.RelativeLayout)ViewGroup.GetChildAt(0);
-                bottomNavigationView = (BottomNavigationView)((Android.Views.ViewGroup)layoutGroup).GetChildAt(1);
+                bottomNavigationView = (BottomNavigationView)layoutGroup.GetChildAt(1);
             }
             catch (Exception ex)
             {

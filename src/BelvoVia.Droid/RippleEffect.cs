@@ -17,11 +17,11 @@ namespace BelvoVia.Droid
                                                         Android.Graphics.Color pressedColor, bool HasBorder = false, Android.Graphics.Color? BorderColor = null, float BorderRadius = 3, int BorderWidth = 1)
         {
             // Only levels above 22 use the ripple. Lower levels get the state-list fallback.
-            if ((int)Build.VERSION.SdkInt > 22)
+            if (Build.VERSION.SdkInt > BuildVersionCodes.LollipopMr1)
             {
                 // Content is null and a mask is never drawn, so normalColor only bounds the ripple
                 // and gives no resting fill.
-                RippleDrawable mrl = new RippleDrawable(ColorStateList.ValueOf(pressedColor), null, GetRippleMask(normalColor));
+                RippleDrawable rippleDrawable = new RippleDrawable(ColorStateList.ValueOf(pressedColor), null, GetRippleMask(normalColor));
 
                 if (HasBorder)
                 {
@@ -31,9 +31,9 @@ namespace BelvoVia.Droid
                     // border is transparent.
                     gradientDrawable.SetStroke(BorderWidth, BorderColor ?? Android.Graphics.Color.Transparent);
                     gradientDrawable.SetCornerRadius(BorderRadius);
-                    mrl.AddLayer(gradientDrawable);
+                    rippleDrawable.AddLayer(gradientDrawable);
                 }
-                return mrl;
+                return rippleDrawable;
             }
             else
             {

@@ -74,6 +74,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        LollipopMr1 = 22,
         P = 28
     }
 

@@ -12,8 +12,7 @@ namespace BelvoVia.Converters
         public static string GetPrefix(string ipAddress)
         {
             // A null address throws here.
-            string[] ipColeta;
-            ipColeta = ipAddress.ToString().Split('.');
+            string[] ipColeta = ipAddress.Split('.');
             if (ipColeta.Length >= 3)
             {
                 return ipColeta[0] + '.' + ipColeta[1] + '.' + ipColeta[2];

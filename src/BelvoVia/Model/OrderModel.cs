@@ -140,7 +140,7 @@ namespace BelvoVia.Model
         public string Observation { get; set; }
         public int OrderCheckCode { get; set; }
         public int OrderCheckTableCode { get; set; }
-        public BelvoVia.Model.PackageTypes PackageType { get; set; }
+        public PackageTypes PackageType { get; set; }
         public string PasswordOrder { get; set; }
         public string Title { get; set; }
         public Timer ElapsedTimer { get; set; }

@@ -54,10 +54,10 @@ namespace BelvoVia.Views
              }
 
              // Negative X pushes the drawer off the left edge so that only SummaryButtonOffset
-             // stays visible; Y and height are proportional (0 and 1), width is 300.
+             // stays visible; Y and height are proportional (0 and 1), width is SummaryDrawerLayoutWidth.
              AbsoluteLayout.SetLayoutBounds(SummaryDrawerLayout,
                  new Rectangle(
-                     ((Utility.SummaryDrawerLayoutWidth-Utility.SummaryButtonOffset) * -1), 0, 300, 1));
+                     ((Utility.SummaryDrawerLayoutWidth-Utility.SummaryButtonOffset) * -1), 0, Utility.SummaryDrawerLayoutWidth, 1));
 
              _orderDetailView.PreparedOrderListAction += ChangeOrderStatus;
         }

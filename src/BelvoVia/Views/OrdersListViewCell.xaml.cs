@@ -28,18 +28,18 @@ namespace BelvoVia.Views
             {
                 if (_orderModel.InProduction)
                 {
-                    _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["InProductionOrderColor"];
+                    _orderModel.BackColor = (Color)Application.Current.Resources["InProductionOrderColor"];
                 }
                 else
                 {
-                    _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["OpenOrderColor"];
+                    _orderModel.BackColor = (Color)Application.Current.Resources["OpenOrderColor"];
                 }
 
-                ElapsedTimeLabel.TextColor = (Xamarin.Forms.Color)Application.Current.Resources["Color12"];
+                ElapsedTimeLabel.TextColor = (Color)Application.Current.Resources["Color12"];
             }
             if (_orderModel != null && _orderModel.OrderType == OrderType.Release)
             {
-                ElapsedTimeLabel.TextColor = (Xamarin.Forms.Color)Application.Current.Resources["Color18"];
+                ElapsedTimeLabel.TextColor = (Color)Application.Current.Resources["Color18"];
             }
 
         }
@@ -52,7 +52,7 @@ namespace BelvoVia.Views
         {
             // Worked example: an order placed 1 h 7 min 3 s ago shows "01:07:03". Hours come from
             // TotalHours, so after a day they keep counting (25, 26, …) instead of wrapping.
-            TimeSpan elapsedTime = TimeSpan.FromSeconds((DateTime.Now - _orderModel.OrderDateTime).TotalSeconds);
+            TimeSpan elapsedTime = DateTime.Now - _orderModel.OrderDateTime;
             _orderModel.TimeElapsed = $"{(int)elapsedTime.TotalHours:D2}:{elapsedTime.Minutes:D2}:{elapsedTime.Seconds:D2}";
 
             // An order counts as late from 6 minutes on: 5:59 is not late, 6:00 is. TotalHours
@@ -65,16 +65,16 @@ namespace BelvoVia.Views
                 {
                     if (_orderModel.OrderType == OrderType.Open)
                     {
-                        _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["InProductionOrderColor"];
+                        _orderModel.BackColor = (Color)Application.Current.Resources["InProductionOrderColor"];
                     }
                     else
                     {
-                        _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["ToLateOrderColor"];
+                        _orderModel.BackColor = (Color)Application.Current.Resources["ToLateOrderColor"];
                     }
                 }
                 else
                 {
-                    _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["ToLateOrderColor"];
+                    _orderModel.BackColor = (Color)Application.Current.Resources["ToLateOrderColor"];
                 }
             }
             else
@@ -83,16 +83,16 @@ namespace BelvoVia.Views
                 {
                     if (_orderModel.OrderType == OrderType.Open)
                     {
-                        _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["InProductionOrderColor"];
+                        _orderModel.BackColor = (Color)Application.Current.Resources["InProductionOrderColor"];
                     }
                     else
                     {
-                        _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["OpenOrderColor"];
+                        _orderModel.BackColor = (Color)Application.Current.Resources["OpenOrderColor"];
                     }
                 }
                 else
                 {
-                    _orderModel.BackColor = (Xamarin.Forms.Color)Application.Current.Resources["OpenOrderColor"];
+                    _orderModel.BackColor = (Color)Application.Current.Resources["OpenOrderColor"];
                 }
             }
 

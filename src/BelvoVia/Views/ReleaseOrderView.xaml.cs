@@ -36,7 +36,7 @@ namespace BelvoVia.Views
             // Pushes the drawer left so that only the button strip stays on screen. For example, a
             // drawer width of 300 with an offset of 40 gives x = -260, leaving 40 visible. Height
             // is proportional, so the 1 means full height.
-            AbsoluteLayout.SetLayoutBounds(SummaryDrawerLayout, new Rectangle((Utility.SummaryDrawerLayoutWidth - Utility.SummaryButtonOffset) * -1, 0, 300, 1));
+            AbsoluteLayout.SetLayoutBounds(SummaryDrawerLayout, new Rectangle((Utility.SummaryDrawerLayoutWidth - Utility.SummaryButtonOffset) * -1, 0, Utility.SummaryDrawerLayoutWidth, 1));
             _orderDetailView.PreparedOrderListAction += ChangeOrderStatus;
         }
 
@@ -98,14 +98,11 @@ namespace BelvoVia.Views
         private void LoadReleaseOrder_DataHandler(ObservableCollection<OrderModel> releaseOrdersModel, bool isOpenOrderResponse)
         {
             // Sorts a copy, so the view model's collection keeps its order.
-            var orderList = releaseOrdersModel.ToList<OrderModel>();
+            var orderList = releaseOrdersModel.ToList();
 
             // Comparing y to x sorts by OrderDateTime in descending order, so the newest order
             // comes first.
-            orderList.Sort((OrderModel x, OrderModel y) =>
-            {
-                return y.OrderDateTime.CompareTo(x.OrderDateTime);
-            });
+            orderList.Sort((x, y) => y.OrderDateTime.CompareTo(x.OrderDateTime));
 
             OrdersList.LoadList(orderList);
             // The summary is refreshed after every list load and arrives through

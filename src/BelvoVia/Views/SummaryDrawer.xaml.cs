@@ -36,9 +36,9 @@ namespace BelvoVia.Views
             else
             {
                 this._isOpened = true;
-                // Opening shifts right by 300 minus the button offset, and closing returns to the
+                // Opening shifts right by the drawer width minus the button offset, and closing returns to the
                 // origin in 150 ms, so the panel's resting position defines the closed state.
-                this.TranslateTo(300 - Utility.SummaryButtonOffset, 0, 150);
+                this.TranslateTo(Utility.SummaryDrawerLayoutWidth - Utility.SummaryButtonOffset, 0, 150);
                 this.OpenSwipeButton.RotateTo(0);
             }
 

@@ -16,7 +16,7 @@ namespace BelvoVia.Views
         /// </summary>
         private static void VisibilityPropertyChanged(BindableObject bindAble, object oldValue, object newValue)
         {
-            ((View)((TitleBarView)bindAble).TitleBar).IsVisible = (bool)newValue;
+            ((TitleBarView)bindAble).TitleBar.IsVisible = (bool)newValue;
         }
     }
 }
