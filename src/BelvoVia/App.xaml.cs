@@ -1,4 +1,5 @@
 using System.Windows;
+using BelvoVia.Enums;
 using BelvoVia.Helper;
 using System.Globalization;
 using System.Threading;
@@ -19,15 +20,15 @@ namespace BelvoVia
             InitializeComponent();
             KdsColorTheme kdsColorTheme = new KdsColorTheme();
             kdsColorTheme.SetKdsColorThemeToResources();
-            Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.InstalledUICulture;
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.InstalledUICulture;
             // This is set before MainPage is built so its first strings use the device language.
-            Resx.AppResources.Culture = System.Globalization.CultureInfo.InstalledUICulture;
+            Resx.AppResources.Culture = CultureInfo.InstalledUICulture;
             // MainDisplayInfo gives physical pixels; dividing by Density yields device-independent
             // units, truncated to int. For example, 1920 px at density 2.0 gives 960.
-            Helper.Utility.ScreenHeight = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
-            Helper.Utility.ScreenWidth = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
+            Utility.ScreenHeight = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
+            Utility.ScreenWidth = (int)(Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Width / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density);
             // A square screen, where height equals width, counts as Horizontal.
-            Helper.Utility.CurrentDeviceOrientation = Helper.Utility.ScreenHeight > Helper.Utility.ScreenWidth ? Enums.ListOrientation.Vertical : Enums.ListOrientation.Horizontal;
+            Utility.CurrentDeviceOrientation = Utility.ScreenHeight > Utility.ScreenWidth ? ListOrientation.Vertical : ListOrientation.Horizontal;
             MainPage = new NavigationPage(new MainPage());
         }
 

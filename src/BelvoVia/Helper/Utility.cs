@@ -70,7 +70,7 @@ namespace BelvoVia.Helper
                 PutInfoRemotePrinter = value + "/api/Printers/RemotePrinting";
                 // With index 2, TimeRangeView=120. The values are minutes, matching the "2h"
                 // label.
-                GetReleaseOrders = value + $"/api/Order/GetOrders/Query?KitchenStatus=1&MonitorCode={KdsId}&TimeRangeView={ElapsedTimeFilterReleasedOrdersOptions[SelectedElapsedTimeFilterReleasedOrdersIndex].ToString()}";
+                GetReleaseOrders = value + $"/api/Order/GetOrders/Query?KitchenStatus=1&MonitorCode={KdsId}&TimeRangeView={ElapsedTimeFilterReleasedOrdersOptions[SelectedElapsedTimeFilterReleasedOrdersIndex]}";
                 AverageTimeOrderData = value + $"/api/Order/GetAverageTimeOrder/Query?KitchenStatus=1&MonitorCode={KdsId}";
                 GetServerDateTime = value + "/api/Order/GetDateTimefromServer";
                 GetRemotePrinterAvailable = value + "/api/Printers/GetPrinters";
